@@ -1,0 +1,70 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="MyAttion.aspx.cs" Inherits="t_UserInfo_MyAttion" %>
+<!DOCTYPE html>
+<html>
+<head>
+    <meta charset="utf-8" />
+    <title>提到我的</title>
+</head>
+<body>
+<form id="form1" runat="server">
+    <div>
+        <asp:Literal ID="liSite" runat="server" />
+        <asp:Literal ID="logtxt" runat="server" />
+        <asp:TextBox ID="sear_input" runat="server" />
+        <asp:ImageButton ID="ibSearch" runat="server" AlternateText="搜索" OnClick="ibSearch_Click" />
+    </div>
+    <div>
+        <asp:HiddenField ID="hfid" runat="server" />
+        <asp:Image ID="Image1" runat="server" AlternateText="头像" />
+        <h2><asp:Label ID="Bname" runat="server" /></h2>
+        <p>昵称：<asp:Label ID="lblName" runat="server" /></p>
+        <p>地区：<asp:Label ID="lblAddress" runat="server" /></p>
+        <p><asp:Label ID="labQQ" runat="server" /> <asp:Label ID="BirthDay" runat="server" /> <asp:Label ID="lbqMSN" runat="server" /></p>
+        <p id="p123" runat="server">暂无联系方式</p>
+        <p>博客：<span id="spAdd" runat="server"></span></p>
+        <p>简介：<span id="spIncon" runat="server"></span></p>
+        <p><a href="<%= getblogurl() %>">微博地址</a></p>
+        <p>
+            <asp:Label ID="Attention" runat="server" /> 关注
+            <asp:Label ID="Fans" runat="server" /> 粉丝
+            <asp:Label ID="Allnum" runat="server" /> 微博
+        </p>
+    </div>
+    <h3>提到我的微博（<asp:Literal ID="liNum" runat="server" />）</h3>
+    <asp:Repeater ID="MicrobList" runat="server">
+        <ItemTemplate>
+            <div>
+                <img src='<%# GetUserFace(Eval("Inputer").ToString()) %>' alt="" />
+                <div><%# GetUserinfo(Eval("MbID").ToString(), Eval("Inputer").ToString(), Eval("TopicType").ToString()) %></div>
+                <div><%# ShowIco(Eval("id").ToString()) %></div>
+                <div><%# GetTime(Eval("CreateTime").ToString()) %> <%# GetTypes(Eval("SendType").ToString()) %> <%# GetLink(Eval("MbID").ToString(), Eval("id").ToString()) %></div>
+            </div>
+        </ItemTemplate>
+    </asp:Repeater>
+    <div id="PageList" runat="server"></div>
+    <h3>标签</h3>
+    <div id="lables" runat="server" visible="false">
+        <asp:DataList ID="dlBiaoQian" runat="server">
+            <ItemTemplate><%# GetCont(Eval("BiaoQian").ToString()) %></ItemTemplate>
+        </asp:DataList>
+    </div>
+    <div id="labless" runat="server">还没有标签</div>
+    <h3>微博话题</h3>
+    <asp:Repeater ID="repTheme" runat="server">
+        <ItemTemplate>
+            <div><a href='/t/Search.aspx?key=<%# Server.UrlEncode(Eval("title").ToString()) %>'><%# Eval("title") %></a> (<%# Eval("Attention") %>)</div>
+        </ItemTemplate>
+    </asp:Repeater>
+    <h3>最新加入</h3>
+    <asp:Repeater ID="Repeater1" runat="server">
+        <ItemTemplate>
+            <div>
+                <img src='<%# Eval("UserFace") %>' alt="" />
+                <a href='/t/UserInfo/info_MyWeibo.aspx?uid=<%# Eval("UserID") %>'><%# Eval("UserName") %></a>
+                <%# GetBroads(Eval("UserID").ToString()) %>
+            </div>
+        </ItemTemplate>
+    </asp:Repeater>
+</form>
+</body>
+</html>
