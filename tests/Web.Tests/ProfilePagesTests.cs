@@ -1,0 +1,111 @@
+using System.Text.RegularExpressions;
+
+namespace Web.Tests;
+
+[Collection("site")]
+public class ProfilePagesTests(Site site)
+{
+    (Client, int) SignedIn(string name)
+    {
+        var id = site.AddUser(name, "pw");
+        var c = site.Client();
+        c.SignIn(name, "pw");
+        return (c, id);
+    }
+
+    static string Selected(string html, string list) =>
+        Regex.Match(Regex.Match(html, $"<select name=\"{list}\".*?</select>", RegexOptions.Singleline).Value,
+            "<option selected=\"selected\" value=\"[^\"]*\">([^<]*)</option>").Groups[1].Value;
+
+    static string Text(string html, string box) =>
+        Regex.Match(html, $"<input type=\"text\" value=\"([^\"]*)\" name=\"{box}\"").Groups[1].Value;
+
+    [Fact]
+    public void BasicInfoIsSavedAndShownAgain()
+    {
+        var (c, id) = SignedIn("profileJiben");
+        var r = c.PostBack("/t/UserInfo/info_Jiben.aspx", new()
+        {
+            ["txtNichen"] = "小明", ["txtQq"] = "12345", ["txtContent"] = "爱好摄影", ["txtEmail"] = "ming@example.com",
+            ["rblsex"] = "男", ["ddlType"] = "护照", ["txtZheng"] = "E1234", ["ddlQq"] = "2",
+        }, "btnSave");
+        Assert.Contains("alert('保存成功')", r.Body);
+        Assert.Equal("小明|12345|1|护照|E1234\n", site.Sql($"SELECT HoneyName, QQ, UserSex, CardType, IDCard FROM ZL_UserBase WHERE UserId={id};"));
+
+        var page = c.Get("/t/UserInfo/info_Jiben.aspx").Body;
+        Assert.Contains("小明,", page);
+        Assert.Equal("小明", Text(page, "txtNichen"));
+        Assert.Equal("12345", Text(page, "txtQq"));
+        Assert.Equal("ming@example.com", Text(page, "txtEmail"));
+        Assert.Matches("name=\"txtContent\" id=\"txtContent\">\\s*爱好摄影</textarea>", page);
+        Assert.Contains("value=\"男\" checked=\"checked\"", page);
+        Assert.Equal("护照", Selected(page, "ddlType"));
+        Assert.Equal("仅自己可见", Selected(page, "ddlQq"));
+    }
+
+    [Fact]
+    public void ChoosingAnotherProvinceLoadsItsCities()
+    {
+        var (c, _) = SignedIn("profileCity");
+        var r = c.PostBack("/t/UserInfo/info_Jiben.aspx", new() { ["province"] = "330000" }, target: "province");
+        Assert.Equal("浙江省", Selected(r.Body, "province"));
+        var city = Regex.Match(r.Body, "<select name=\"city\".*?</select>", RegexOptions.Singleline).Value;
+        Assert.Contains("<option value=\"330100\">杭州市</option>", city);
+        Assert.Contains("宁波市", city);
+        Assert.DoesNotContain("东城区", city);
+    }
+
+    [Fact]
+    public void EducationIsSavedAndShownAgain()
+    {
+        var (c, id) = SignedIn("profileJiaoyu");
+        var r = c.PostBack("/t/UserInfo/info_Jiaoyu.aspx", new()
+        {
+            ["txtSchool"] = "第一中学", ["txtClass"] = "三班", ["ddlBeginDate"] = "2001", ["ddlEndDate"] = "2004",
+        }, "btnSave");
+        Assert.Contains("<span id=\"lbltip\">保存成功</span>", r.Body);
+        Assert.Equal("第一中学|三班|2001|2004\n", site.Sql($"SELECT School, Class, BeginTime, EndTime FROM ZL_Microb WHERE UserId={id};"));
+
+        var page = c.Get("/t/UserInfo/info_Jiaoyu.aspx").Body;
+        Assert.Equal("第一中学", Text(page, "txtSchool"));
+        Assert.Equal("三班", Text(page, "txtClass"));
+        Assert.Equal("2001", Selected(page, "ddlBeginDate"));
+        Assert.Equal("2004", Selected(page, "ddlEndDate"));
+    }
+
+    [Fact]
+    public void EducationEndingBeforeItStartsIsRefused()
+    {
+        var (c, id) = SignedIn("profileJiaoyuErr");
+        var r = c.PostBack("/t/UserInfo/info_Jiaoyu.aspx", new()
+        {
+            ["txtSchool"] = "第二中学", ["ddlBeginDate"] = "2005", ["ddlEndDate"] = "2001",
+        }, "btnSave");
+        Assert.Contains("入学结束时间不能小于开始时间", r.Body);
+        Assert.DoesNotContain("保存成功", r.Body);
+        Assert.Equal("||\n", site.Sql($"SELECT IFNULL(School,''), IFNULL(BeginTime,''), IFNULL(EndTime,'') FROM ZL_Microb WHERE UserId={id};"));
+        Assert.Equal("0\n", site.Sql($"SELECT COUNT(*) FROM ZL_UserBase WHERE UserId={id};"));
+    }
+
+    [Fact]
+    public void CareerAndWorkPlaceAreSavedAndShownAgain()
+    {
+        var (c, id) = SignedIn("profileZhiye");
+        var r = c.PostBack("/t/UserInfo/info_Zhiye.aspx", new() { ["province"] = "510000" }, target: "province");
+        r = c.PostBack(r.Body, new()
+        {
+            ["city"] = "510100", ["txtDanwei"] = "星光公司", ["txtBumen"] = "研发部", ["ddlBeginDate"] = "2008", ["ddlEndDate"] = "2011",
+        }, "btnSave");
+        Assert.Contains("<span id=\"lbltip\">保存成功</span>", r.Body);
+        Assert.Equal("四川省|成都市\n", site.Sql($"SELECT WorkProvince, WorkCounty FROM ZL_UserBase WHERE UserId={id};"));
+        Assert.Equal("星光公司|研发部|2008|2011\n", site.Sql($"SELECT Danwei, Bumen, WorkBegin, WorkEnd FROM ZL_Microb WHERE UserId={id};"));
+
+        var page = c.Get("/t/UserInfo/info_Zhiye.aspx").Body;
+        Assert.Equal("四川省", Selected(page, "province"));
+        Assert.Equal("成都市", Selected(page, "city"));
+        Assert.Equal("星光公司", Text(page, "txtDanwei"));
+        Assert.Equal("研发部", Text(page, "txtBumen"));
+        Assert.Equal("2008", Selected(page, "ddlBeginDate"));
+        Assert.Equal("2011", Selected(page, "ddlEndDate"));
+    }
+}
