@@ -5,18 +5,10 @@ namespace Web.Tests;
 [Collection("site")]
 public class AccountPagesTests(Site site)
 {
-    Client SignedIn(string name, string password = "pw")
-    {
-        site.AddUser(name, password);
-        var c = site.Client();
-        c.SignIn(name, password);
-        return c;
-    }
-
     [Fact]
     public void DomainIsSetAndLeadsToTheUsersPage()
     {
-        var c = SignedIn("acc_dom");
+        var c = site.SignedIn("acc_dom").Client;
         var form = c.Get("/t/UserInfo/UserDomain.aspx").Body;
         Assert.Contains("name=\"txtSetting\"", form);
         var r = c.PostBack(form, new() { ["txtSetting"] = "accdom" }, "btnSave");
@@ -37,7 +29,7 @@ public class AccountPagesTests(Site site)
     {
         var other = site.AddUser("acc_dom_owner", "pw");
         site.Sql($"INSERT INTO ZL_Microb(UserId, Doman, AddTime) VALUES({other}, 'acctaken', '2024-01-02 10:00:00');");
-        var c = SignedIn("acc_dom2");
+        var c = site.SignedIn("acc_dom2").Client;
         var r = c.PostBack("/t/UserInfo/UserDomain.aspx", new() { ["txtSetting"] = "acctaken" }, "btnSave");
         Assert.Contains("alert('已经存在该域名!')", r.Body);
         Assert.Equal("\n", site.Sql("SELECT IFNULL(Doman,'') FROM ZL_Microb m JOIN ZL_User u ON u.UserID=m.UserId WHERE u.UserName='acc_dom2';"));
@@ -46,7 +38,7 @@ public class AccountPagesTests(Site site)
     [Fact]
     public void FaceIsUploaded()
     {
-        var c = SignedIn("acc_face");
+        var c = site.SignedIn("acc_face").Client;
         var png = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8BQDwAEhQGAhKmMIQAAAABJRU5ErkJggg==");
         Assert.Contains("noface.gif", c.Get("/t/UserInfo/info_Touxiang.aspx").Body);
         var r = c.PostBack("/t/UserInfo/info_Touxiang.aspx", button: "btnSave", file: ("FupFile", "acc_face.png", png));
@@ -59,7 +51,7 @@ public class AccountPagesTests(Site site)
     [Fact]
     public void FaceUploadRefusesLargeOrMissingFile()
     {
-        var c = SignedIn("acc_face2");
+        var c = site.SignedIn("acc_face2").Client;
         var big = c.PostBack("/t/UserInfo/info_Touxiang.aspx", button: "btnSave", file: ("FupFile", "acc_big.png", new byte[600 * 1024]));
         Assert.Contains("你的文件过大", big.Body);
         Assert.DoesNotContain("修改成功", big.Body);
@@ -71,7 +63,7 @@ public class AccountPagesTests(Site site)
     [Fact]
     public void PasswordIsChanged()
     {
-        var c = SignedIn("acc_pwd", "old1");
+        var c = site.SignedIn("acc_pwd", "old1").Client;
         var r = c.PostBack("/t/UserInfo/info_Pwd.aspx", new() { ["txtCurrentPwd"] = "old1", ["txtNewPwdAgain"] = "new1" }, "btnSave");
         Assert.Contains("修改成功!", r.Body);
         var next = c.Get("/t/UserInfo/info_Pwd.aspx");
@@ -84,7 +76,7 @@ public class AccountPagesTests(Site site)
     [Fact]
     public void WrongCurrentPasswordChangesNothing()
     {
-        var c = SignedIn("acc_pwd2", "old2");
+        var c = site.SignedIn("acc_pwd2", "old2").Client;
         var r = c.PostBack("/t/UserInfo/info_Pwd.aspx", new() { ["txtCurrentPwd"] = "bad", ["txtNewPwdAgain"] = "new2" }, "btnSave");
         Assert.Contains("修改失败", r.Body);
         Assert.Equal(HttpStatusCode.Found, site.Client().SignIn("acc_pwd2", "old2").Status);
@@ -93,7 +85,7 @@ public class AccountPagesTests(Site site)
     [Fact]
     public void PrivacyChoicesAreSaved()
     {
-        var c = SignedIn("acc_priv");
+        var c = site.SignedIn("acc_priv").Client;
         Assert.Matches("name=\"rdocommond\" value=\"0\" checked", c.Get("/t/UserInfo/info_Secrecy.aspx").Body);
         var r = c.PostBack("/t/UserInfo/info_Secrecy.aspx", new() { ["rdocommond"] = "1", ["rdoCon"] = "1" }, "btnSave");
         Assert.Contains("alert('修改成功')", r.Body);

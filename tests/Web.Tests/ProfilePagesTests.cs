@@ -5,14 +5,6 @@ namespace Web.Tests;
 [Collection("site")]
 public class ProfilePagesTests(Site site)
 {
-    (Client, int) SignedIn(string name)
-    {
-        var id = site.AddUser(name, "pw");
-        var c = site.Client();
-        c.SignIn(name, "pw");
-        return (c, id);
-    }
-
     static string Selected(string html, string list) =>
         Regex.Match(Regex.Match(html, $"<select name=\"{list}\".*?</select>", RegexOptions.Singleline).Value,
             "<option selected=\"selected\" value=\"[^\"]*\">([^<]*)</option>").Groups[1].Value;
@@ -23,7 +15,7 @@ public class ProfilePagesTests(Site site)
     [Fact]
     public void BasicInfoIsSavedAndShownAgain()
     {
-        var (c, id) = SignedIn("profileJiben");
+        var (c, id) = site.SignedIn("profileJiben");
         var r = c.PostBack("/t/UserInfo/info_Jiben.aspx", new()
         {
             ["txtNichen"] = "小明", ["txtQq"] = "12345", ["txtContent"] = "爱好摄影", ["txtEmail"] = "ming@example.com",
@@ -46,7 +38,7 @@ public class ProfilePagesTests(Site site)
     [Fact]
     public void ChoosingAnotherProvinceLoadsItsCities()
     {
-        var (c, _) = SignedIn("profileCity");
+        var (c, _) = site.SignedIn("profileCity");
         var r = c.PostBack("/t/UserInfo/info_Jiben.aspx", new() { ["province"] = "330000" }, target: "province");
         Assert.Equal("浙江省", Selected(r.Body, "province"));
         var city = Regex.Match(r.Body, "<select name=\"city\".*?</select>", RegexOptions.Singleline).Value;
@@ -58,7 +50,7 @@ public class ProfilePagesTests(Site site)
     [Fact]
     public void EducationIsSavedAndShownAgain()
     {
-        var (c, id) = SignedIn("profileJiaoyu");
+        var (c, id) = site.SignedIn("profileJiaoyu");
         var r = c.PostBack("/t/UserInfo/info_Jiaoyu.aspx", new()
         {
             ["txtSchool"] = "第一中学", ["txtClass"] = "三班", ["ddlBeginDate"] = "2001", ["ddlEndDate"] = "2004",
@@ -76,7 +68,7 @@ public class ProfilePagesTests(Site site)
     [Fact]
     public void EducationEndingBeforeItStartsIsRefused()
     {
-        var (c, id) = SignedIn("profileJiaoyuErr");
+        var (c, id) = site.SignedIn("profileJiaoyuErr");
         var r = c.PostBack("/t/UserInfo/info_Jiaoyu.aspx", new()
         {
             ["txtSchool"] = "第二中学", ["ddlBeginDate"] = "2005", ["ddlEndDate"] = "2001",
@@ -90,7 +82,7 @@ public class ProfilePagesTests(Site site)
     [Fact]
     public void CareerAndWorkPlaceAreSavedAndShownAgain()
     {
-        var (c, id) = SignedIn("profileZhiye");
+        var (c, id) = site.SignedIn("profileZhiye");
         var r = c.PostBack("/t/UserInfo/info_Zhiye.aspx", new() { ["province"] = "510000" }, target: "province");
         r = c.PostBack(r.Body, new()
         {

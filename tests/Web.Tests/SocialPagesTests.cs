@@ -7,14 +7,6 @@ public class SocialPagesTests(Site site)
 {
     const string Group = "/t/UserInfo/UserGroup.aspx", Tags = "/t/UserInfo/info_Biaoqian.aspx", Letter = "/t/UserInfo/info_PrivateLetter.aspx";
 
-    (Client C, int Id) SignIn(string name)
-    {
-        var id = site.AddUser(name, "pw");
-        var c = site.Client();
-        c.SignIn(name, "pw");
-        return (c, id);
-    }
-
     int Scalar(string sql) => int.Parse(site.Sql(sql));
 
     /// <summary>A weibo group (GroupType 1) and another group of <paramref name="me"/>, with a friend row per name; returns (weibo group, other group, friend user ids, friend row ids).</summary>
@@ -30,7 +22,7 @@ public class SocialPagesTests(Site site)
     [Fact]
     public void GroupListsFriendsWithNameFaceAndOtherGroups()
     {
-        var (c, me) = SignIn("ugList");
+        var (c, me) = site.SignedIn("ugList");
         var g = Friends(me, "ugList", "ugListA", "ugListB");
         site.Sql($"INSERT INTO ZL_UserBase(UserId, UserFace) VALUES({g.Users[0]}, '/UploadFiles/ugListA.png');");
         var body = c.Get(Group).Body;
@@ -46,7 +38,7 @@ public class SocialPagesTests(Site site)
     [Fact]
     public void MovingAFriendCountsMyFollowAndTheirFans()
     {
-        var (c, me) = SignIn("ugMove");
+        var (c, me) = site.SignedIn("ugMove");
         var g = Friends(me, "ugMove", "ugMoveA", "ugMoveB");
         site.Sql($"INSERT INTO ZL_Microb(UserId, Attention, Fans, AddTime) VALUES({me}, 3, 0, '2024-05-01 09:00:00'), ({g.Users[1]}, 0, 7, '2024-05-01 09:00:00');");
         var body = c.Get($"{Group}?ToGroup={g.Other}&curid={g.Rows[1]}").Body;
@@ -60,7 +52,7 @@ public class SocialPagesTests(Site site)
     [Fact]
     public void DeleteLinkRemovesTheFriend()
     {
-        var (c, me) = SignIn("ugDel");
+        var (c, me) = site.SignedIn("ugDel");
         var g = Friends(me, "ugDel", "ugDelA", "ugDelB");
         var r = c.PostBack(Group, target: "DataList1$ctl00$LinkButton2");
         Assert.DoesNotContain("ugDelA</a>", r.Body);
@@ -71,7 +63,7 @@ public class SocialPagesTests(Site site)
     [Fact]
     public void TagsPageShowsTheTenMostUsedAndMine()
     {
-        var (c, me) = SignIn("bqShow");
+        var (c, me) = site.SignedIn("bqShow");
         site.Sql(string.Concat(Enumerable.Range(1, 11).Select(i => $"INSERT INTO ZL_BiaoQian(Name, Count, Time) VALUES('bqShow{i}', {9000 + i}, '2024-05-01 09:00:00');"))
             + $"INSERT INTO ZL_Microb(UserId, BiaoQian, AddTime) VALUES({me}, ',bqShowMine,', '2024-05-01 09:00:00');");
         var body = c.Get(Tags).Body;
@@ -84,7 +76,7 @@ public class SocialPagesTests(Site site)
     [Fact]
     public void TypedTagsAreAddedNewOnesCreatedKnownOnesCounted()
     {
-        var (c, me) = SignIn("bqType");
+        var (c, me) = site.SignedIn("bqType");
         site.Sql("INSERT INTO ZL_BiaoQian(Name, Count, Time) VALUES('bqTypeOld', 4, '2024-05-01 09:00:00');");
         var r = c.PostBack(Tags, new() { ["txtBiaoQian"] = "bqTypeOld bqTypeNew" }, "btnAddBiaoQian");
         Assert.Contains(">bqTypeNew</a>", r.Body);
@@ -95,7 +87,7 @@ public class SocialPagesTests(Site site)
     [Fact]
     public void ClickingAListedTagAddsIt()
     {
-        var (c, me) = SignIn("bqClick");
+        var (c, me) = site.SignedIn("bqClick");
         site.Sql("INSERT INTO ZL_BiaoQian(Name, Count, Time) VALUES('bqClickHot', 99999, '2024-05-01 09:00:00');");
         var page = c.Get(Tags).Body;
         var target = Regex.Match(page, "__doPostBack\\(&#39;([^&]+)&#39;,&#39;&#39;\\)\">bqClickHot<").Groups[1].Value;
@@ -107,14 +99,14 @@ public class SocialPagesTests(Site site)
     [Fact]
     public void EmptyTagBoxIsRefused()
     {
-        var (c, _) = SignIn("bqEmpty");
+        var (c, _) = site.SignedIn("bqEmpty");
         Assert.Contains("标签不能为空", c.PostBack(Tags, new() { ["txtBiaoQian"] = "" }, "btnAddBiaoQian").Body);
     }
 
     [Fact]
     public void NoMoreThanTenTags()
     {
-        var (c, me) = SignIn("bqMany");
+        var (c, me) = site.SignedIn("bqMany");
         var r = c.PostBack(Tags, new() { ["txtBiaoQian"] = string.Join(" ", Enumerable.Range(1, 12).Select(i => $"bqMany{i}")) }, "btnAddBiaoQian");
         Assert.Contains("您的标签不能超过10条", r.Body);
         Assert.InRange(site.Sql($"SELECT BiaoQian FROM ZL_Microb WHERE UserId={me};").Trim().Trim(',').Split(',').Length, 1, 10);
@@ -123,7 +115,7 @@ public class SocialPagesTests(Site site)
     [Fact]
     public void LetterToUidIsStored()
     {
-        var (c, me) = SignIn("plFrom");
+        var (c, me) = site.SignedIn("plFrom");
         var to = site.AddUser("plTo", "pw");
         var page = c.Get($"{Letter}?uid={to}").Body;
         Assert.Contains("value=\"plTo\" name=\"txtTo\"", page);
@@ -138,7 +130,7 @@ public class SocialPagesTests(Site site)
     [InlineData("plBad3", "plBad3", "plHi", "不能给自己发私信!")]
     public void BadLettersAreRefused(string from, string to, string content, string message)
     {
-        var (c, _) = SignIn(from);
+        var (c, _) = site.SignedIn(from);
         site.Sql("INSERT OR IGNORE INTO ZL_User(UserName, UserPwd) VALUES('plBadTo', 'x');");
         var r = c.PostBack(Letter, new() { ["txtTo"] = to, ["txt_Content"] = content }, "btb");
         Assert.Contains(message, r.Body);

@@ -5,14 +5,6 @@ namespace Web.Tests;
 [Collection("site")]
 public class WeiboPagesTests(Site site)
 {
-    (Client Client, int Id) SignedIn(string name)
-    {
-        var id = site.AddUser(name, "pw");
-        var c = site.Client();
-        c.SignIn(name, "pw");
-        return (c, id);
-    }
-
     void Post(int mbId, string inputer, string content, string time, int type = 1) =>
         site.Sql($"INSERT INTO ZL_Mbtopic(Content, MbID, Inputer, TopicType, SendType, CreateTime) VALUES('{content}', {mbId}, '{inputer}', {type}, 0, '{time}');");
 
@@ -21,7 +13,7 @@ public class WeiboPagesTests(Site site)
     [Fact]
     public void MyWeiboListsMyPostsNewestFirstWithoutLettersAndKeyNarrowsThem()
     {
-        var (c, me) = SignedIn("wpmine");
+        var (c, me) = site.SignedIn("wpmine");
         Post(me, "wpmine", "wpmine older apple", "2024-03-01 09:00:00");
         Post(me, "wpmine", "wpmine newer pear", "2024-03-02 09:00:00");
         Post(me, "wpfriend", "wpmine secret letter", "2024-03-03 09:00:00", 3);
@@ -41,7 +33,7 @@ public class WeiboPagesTests(Site site)
     [Fact]
     public void UidShowsAnotherUsersPageWithAtTaAndFollowLink()
     {
-        var (c, _) = SignedIn("wpvisitor");
+        var (c, _) = site.SignedIn("wpvisitor");
         var other = site.AddUser("wpother", "pw");
         Post(other, "wpother", "wpother says hello", "2024-03-01 09:00:00");
 
@@ -55,7 +47,7 @@ public class WeiboPagesTests(Site site)
     [Fact]
     public void DomainShowsThatUsersPageAndUnknownDomainIsSentAway()
     {
-        var (c, _) = SignedIn("wpguest");
+        var (c, _) = site.SignedIn("wpguest");
         var owner = site.AddUser("wpowner", "pw");
         site.Sql($"INSERT INTO ZL_Microb(UserId, Doman) VALUES({owner}, 'wpdomain');");
         Post(owner, "wpowner", "wpowner domain post", "2024-03-01 09:00:00");
@@ -72,7 +64,7 @@ public class WeiboPagesTests(Site site)
     [Fact]
     public void AtMeListsMentionsOfOthersAndMarksThemRead()
     {
-        var (c, _) = SignedIn("wpat");
+        var (c, _) = site.SignedIn("wpat");
         var other = site.AddUser("wpmentioner", "pw");
         Post(other, "wpmentioner", "hi @wpat look", "2024-03-01 09:00:00");
         Post(other, "wpmentioner", "wpmentioner talks alone", "2024-03-02 09:00:00");
@@ -87,7 +79,7 @@ public class WeiboPagesTests(Site site)
     [Fact]
     public void SearchBoxAnswersWithScriptToSearchPage()
     {
-        var (c, _) = SignedIn("wpsearch");
+        var (c, _) = site.SignedIn("wpsearch");
         var r = c.PostBack("/t/UserInfo/info_MyWeibo.aspx", new() { ["sear_input"] = "wpword" }, "ibSearch");
         Assert.StartsWith("<script>location.href='/t/Search.aspx?key=wpword';</script>", r.Body);
     }
