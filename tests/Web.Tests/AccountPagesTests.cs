@@ -38,14 +38,18 @@ public class AccountPagesTests(Site site)
     [Fact]
     public void FaceIsUploaded()
     {
-        var c = site.SignedIn("acc_face").Client;
+        var (c, id) = site.SignedIn("acc_face");
+        site.Sql($"INSERT INTO ZL_UserBase(UserId, HoneyName) VALUES({id}, 'Tom & Jerry');");
         var png = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8BQDwAEhQGAhKmMIQAAAABJRU5ErkJggg==");
-        Assert.Contains("noface.gif", c.Get("/t/UserInfo/info_Touxiang.aspx").Body);
+        var page = c.Get("/t/UserInfo/info_Touxiang.aspx").Body;
+        Assert.Contains("noface.gif", page);
+        Assert.Contains("Tom &amp; Jerry,", page);
         var r = c.PostBack("/t/UserInfo/info_Touxiang.aspx", button: "btnSave", file: ("FupFile", "acc_face.png", png));
         Assert.Contains("alert('修改成功')", r.Body);
-        Assert.Equal(png, File.ReadAllBytes(Path.Combine(site.Root, "UploadFiles", "userface", "acc_face.png")));
-        Assert.Equal("/UploadFiles/userface/acc_face.png\n", site.Sql("SELECT UserFace FROM ZL_UserBase b JOIN ZL_User u ON u.UserID=b.UserId WHERE u.UserName='acc_face';"));
-        Assert.Contains("src=\"/UploadFiles/userface/acc_face.png\"", c.Get("/t/UserInfo/info_Touxiang.aspx").Body);
+        Assert.Equal($"/UploadFiles/userface/{id}_acc_face.png\n", site.Sql($"SELECT UserFace FROM ZL_UserBase WHERE UserId={id};"));
+        Assert.Contains($"src=\"/UploadFiles/userface/{id}_acc_face.png\"", c.Get("/t/UserInfo/info_Touxiang.aspx").Body);
+        site.SignedIn("acc_face_b").Client.PostBack("/t/UserInfo/info_Touxiang.aspx", button: "btnSave", file: ("FupFile", "acc_face.png", [1, 2, 3]));
+        Assert.Equal(png, File.ReadAllBytes(Path.Combine(site.Root, "UploadFiles", "userface", $"{id}_acc_face.png")));
     }
 
     [Fact]

@@ -16,7 +16,9 @@ public class ProfilePagesTests(Site site)
     public void BasicInfoIsSavedAndShownAgain()
     {
         var (c, id) = site.SignedIn("profileJiben");
-        var r = c.PostBack("/t/UserInfo/info_Jiben.aspx", new()
+        var form = c.Get("/t/UserInfo/info_Jiben.aspx").Body;
+        Assert.Equal(DateTime.Now.ToString("yyyy|MM|dd"), $"{Selected(form, "ddlYear")}|{Selected(form, "ddlMonth")}|{Selected(form, "ddlDay")}");
+        var r = c.PostBack(form, new()
         {
             ["txtNichen"] = "小明", ["txtQq"] = "12345", ["txtContent"] = "爱好摄影", ["txtEmail"] = "ming@example.com",
             ["rblsex"] = "男", ["ddlType"] = "护照", ["txtZheng"] = "E1234", ["ddlQq"] = "2",
@@ -33,6 +35,11 @@ public class ProfilePagesTests(Site site)
         Assert.Contains("value=\"男\" checked=\"checked\"", page);
         Assert.Equal("护照", Selected(page, "ddlType"));
         Assert.Equal("仅自己可见", Selected(page, "ddlQq"));
+
+        site.Sql($"UPDATE ZL_UserBase SET Province='浙江省', County='宁波市' WHERE UserId={id};");
+        page = c.Get("/t/UserInfo/info_Jiben.aspx").Body;
+        Assert.Contains("<option selected=\"selected\" value=\"330000\">浙江省</option>", page);
+        Assert.Contains("<option selected=\"selected\" value=\"330200\">宁波市</option>", page);
     }
 
     [Fact]
@@ -53,7 +60,7 @@ public class ProfilePagesTests(Site site)
         var (c, id) = site.SignedIn("profileJiaoyu");
         var r = c.PostBack("/t/UserInfo/info_Jiaoyu.aspx", new()
         {
-            ["txtSchool"] = "第一中学", ["txtClass"] = "三班", ["ddlBeginDate"] = "2001", ["ddlEndDate"] = "2004",
+            ["txtSchool"] = "第一中学", ["txtClass"] = "三班", ["ddlBeginDate"] = "2001", ["ddlEndDate"] = "2004", ["ddlSelect"] = "1",
         }, "btnSave");
         Assert.Contains("<span id=\"lbltip\">保存成功</span>", r.Body);
         Assert.Equal("第一中学|三班|2001|2004\n", site.Sql($"SELECT School, Class, BeginTime, EndTime FROM ZL_Microb WHERE UserId={id};"));
@@ -63,6 +70,8 @@ public class ProfilePagesTests(Site site)
         Assert.Equal("三班", Text(page, "txtClass"));
         Assert.Equal("2001", Selected(page, "ddlBeginDate"));
         Assert.Equal("2004", Selected(page, "ddlEndDate"));
+        Assert.Contains("<option selected=\"selected\" value=\"2001\">2001</option>", page);
+        Assert.Equal("我关注的人可见", Selected(page, "ddlSelect"));
     }
 
     [Fact]
@@ -86,18 +95,19 @@ public class ProfilePagesTests(Site site)
         var r = c.PostBack("/t/UserInfo/info_Zhiye.aspx", new() { ["province"] = "510000" }, target: "province");
         r = c.PostBack(r.Body, new()
         {
-            ["city"] = "510100", ["txtDanwei"] = "星光公司", ["txtBumen"] = "研发部", ["ddlBeginDate"] = "2008", ["ddlEndDate"] = "2011",
+            ["city"] = "510100", ["txtDanwei"] = "星光公司", ["txtBumen"] = "研发部", ["ddlBeginDate"] = "2008", ["ddlEndDate"] = $"{DateTime.Now.Year}", ["ddlSelect"] = "2",
         }, "btnSave");
         Assert.Contains("<span id=\"lbltip\">保存成功</span>", r.Body);
         Assert.Equal("四川省|成都市\n", site.Sql($"SELECT WorkProvince, WorkCounty FROM ZL_UserBase WHERE UserId={id};"));
-        Assert.Equal("星光公司|研发部|2008|2011\n", site.Sql($"SELECT Danwei, Bumen, WorkBegin, WorkEnd FROM ZL_Microb WHERE UserId={id};"));
+        Assert.Equal($"星光公司|研发部|2008|{DateTime.Now.Year}\n", site.Sql($"SELECT Danwei, Bumen, WorkBegin, WorkEnd FROM ZL_Microb WHERE UserId={id};"));
 
         var page = c.Get("/t/UserInfo/info_Zhiye.aspx").Body;
-        Assert.Equal("四川省", Selected(page, "province"));
-        Assert.Equal("成都市", Selected(page, "city"));
+        Assert.Contains("<option selected=\"selected\" value=\"510000\">四川省</option>", page);
+        Assert.Contains("<option selected=\"selected\" value=\"510100\">成都市</option>", page);
         Assert.Equal("星光公司", Text(page, "txtDanwei"));
         Assert.Equal("研发部", Text(page, "txtBumen"));
         Assert.Equal("2008", Selected(page, "ddlBeginDate"));
-        Assert.Equal("2011", Selected(page, "ddlEndDate"));
+        Assert.Equal($"{DateTime.Now.Year}", Selected(page, "ddlEndDate"));
+        Assert.Equal("仅自己可见", Selected(page, "ddlSelect"));
     }
 }

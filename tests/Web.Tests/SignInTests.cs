@@ -24,5 +24,6 @@ public class SignInTests(Site site)
         Assert.Equal(HttpStatusCode.Found, r.Status);
         Assert.EndsWith("/t/UserInfo/info_MyWeibo.aspx", r.Location);
         Assert.NotNull(c.Cookie("UserState"));
+        Assert.True(c.Cookies.GetAllCookies()["UserState"]!.HttpOnly);
     }
 }

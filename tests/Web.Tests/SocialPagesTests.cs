@@ -47,6 +47,9 @@ public class SocialPagesTests(Site site)
         Assert.Equal(g.Other, Scalar($"SELECT GroupID FROM ZL_UserFriend WHERE ID={g.Rows[1]};"));
         Assert.Equal(4, Scalar($"SELECT Attention FROM ZL_Microb WHERE UserId={me};"));
         Assert.Equal(8, Scalar($"SELECT Fans FROM ZL_Microb WHERE UserId={g.Users[1]};"));
+        c.Get($"{Group}?ToGroup={g.Other}&curid={g.Rows[1]}");
+        Assert.Equal(4, Scalar($"SELECT Attention FROM ZL_Microb WHERE UserId={me};"));
+        Assert.Equal(8, Scalar($"SELECT Fans FROM ZL_Microb WHERE UserId={g.Users[1]};"));
     }
 
     [Fact]
@@ -65,12 +68,14 @@ public class SocialPagesTests(Site site)
     {
         var (c, me) = site.SignedIn("bqShow");
         site.Sql(string.Concat(Enumerable.Range(1, 11).Select(i => $"INSERT INTO ZL_BiaoQian(Name, Count, Time) VALUES('bqShow{i}', {9000 + i}, '2024-05-01 09:00:00');"))
-            + $"INSERT INTO ZL_Microb(UserId, BiaoQian, AddTime) VALUES({me}, ',bqShowMine,', '2024-05-01 09:00:00');");
+            + $"INSERT INTO ZL_Microb(UserId, BiaoQian, AddTime) VALUES({me}, ',bqShowMine,bqShow''s,', '2024-05-01 09:00:00');");
         var body = c.Get(Tags).Body;
         var top = site.Sql("SELECT Name FROM ZL_BiaoQian ORDER BY Count DESC LIMIT 11;").Split('\n');
         Assert.All(top[..10], t => Assert.Contains($">{t}</a>", body));
         Assert.DoesNotContain($">{top[10]}</a>", body);
         Assert.Contains("key=bqShowMine&Types=lab&type=1'>bqShowMine</a>", body);
+        Assert.Contains("key=bqShow%27s&Types=lab&type=1'>bqShow&#39;s</a>", body);
+        Assert.Contains("DelLetter('bqShow\\u0027s')", body);
     }
 
     [Fact]

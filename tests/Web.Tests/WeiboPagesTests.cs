@@ -66,14 +66,15 @@ public class WeiboPagesTests(Site site)
     {
         var (c, _) = site.SignedIn("wpat");
         var other = site.AddUser("wpmentioner", "pw");
-        Post(other, "wpmentioner", "hi @wpat look", "2024-03-01 09:00:00");
+        Post(other, "wpmentioner", "hi @wpat look, it''s fun", "2024-03-01 09:00:00");
         Post(other, "wpmentioner", "wpmentioner talks alone", "2024-03-02 09:00:00");
 
         var body = List(c.Get("/t/UserInfo/MyAttion.aspx").Body);
         Assert.Contains("hi @wpat look", body);
+        Assert.Contains("\\u003cstrong\\u003ewpmentioner：\\u003c/strong\\u003ehi @wpat look, it\\u0027s fun", body);
         Assert.DoesNotContain("talks alone", body);
         Assert.Contains("提到我的微博（1）", body);
-        Assert.Equal("1", site.Sql($"SELECT IsRead FROM ZL_Mbtopic WHERE Content='hi @wpat look';").Trim());
+        Assert.Equal("1", site.Sql($"SELECT IsRead FROM ZL_Mbtopic WHERE Content LIKE 'hi @wpat look%';").Trim());
     }
 
     [Fact]

@@ -66,6 +66,7 @@ namespace EvreTix.BLL
             cookie.Values["UserName"] = HttpUtility.UrlEncode(user.UserName);
             cookie.Values["Password"] = user.UserPwd;
             cookie.Path = "/";
+            cookie.HttpOnly = true;
             if (saveType == "Day")
             {
                 cookie.Expires = DateTime.Now.AddDays(1);

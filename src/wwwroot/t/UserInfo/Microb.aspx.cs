@@ -80,21 +80,21 @@ public partial class Microb_UserInfo_Microb : System.Web.UI.Page
                     }
                     if (muinfo.HoneyName != null && muinfo.HoneyName != "")
                     {
-                        Bname.Text = muinfo.HoneyName;
-                        lblName.Text = muinfo.HoneyName;
+                        Bname.Text = Server.HtmlEncode(muinfo.HoneyName);
+                        lblName.Text = Server.HtmlEncode(muinfo.HoneyName);
                     }
                     else
                     {
                         Bname.Text = userinfo.UserName;
                         lblName.Text = userinfo.UserName;
                     }
-                    logtxt.Text = str + "," + getnowkil() + " [<a href=\"/user/logout.aspx?url=/t/\">退出</a>]";
+                    logtxt.Text = Server.HtmlEncode(str) + "," + getnowkil() + " [<a href=\"/user/logout.aspx?url=/t/\">退出</a>]";
                     Image1.ImageUrl = muinfo.UserFace;
                     lblAddress.Text = muinfo.Province + "   " + muinfo.County;
 
                     microb = mll.GetSelectUserid(userinfo.UserID);
 
-                    if (labQQ.Text != null || BirthDay.Text != null || lbqMSN.Text != null)
+                    if (!string.IsNullOrEmpty(muinfo.QQ) || !string.IsNullOrEmpty(muinfo.BirthDay) || !string.IsNullOrEmpty(muinfo.MSN))
                     {
                         p123.Visible = false;
                         labQQ.Text = "QQ:" + muinfo.QQ;
@@ -333,7 +333,7 @@ public partial class Microb_UserInfo_Microb : System.Web.UI.Page
     protected string GetTimeFormat(string datetimes)
     {
         System.DateTime tt = DataConverter.CDate(datetimes);
-        return tt.Month + "月" + tt.Day + "日&nbsp;&nbsp;" + tt.Hour + ":" + tt.Minute;
+        return tt.Month + "月" + tt.Day + "日&nbsp;&nbsp;" + tt.Hour + ":" + tt.Minute.ToString("00");
     }
 
     private void BindTheme()
@@ -436,7 +436,7 @@ public partial class Microb_UserInfo_Microb : System.Web.UI.Page
 
     protected void ibSearch_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
-        Response.Write("<script>location.href='/t/Search.aspx?key=" + Server.HtmlEncode(sear_input.Text) + "';</script>");
+        Response.Write("<script>location.href='/t/Search.aspx?key=" + Server.UrlEncode(sear_input.Text) + "';</script>");
     }
 
     public string GetLastMob(string userid)
@@ -477,7 +477,7 @@ public partial class Microb_UserInfo_Microb : System.Web.UI.Page
                     txt = "<font color=gray>转发 <strong>" + MmbTopic.Inputer + "：</strong>" + (MmbTopic.Content.Length > 50 ? MmbTopic.Content.Substring(0, 50) + "......" : MmbTopic.Content) + "</font>";
                 }
             }
-            return "<a href='javascript:void(0)' onclick=\"addCon('" + txt + "','" + id + "','" + txtId + "','1')\" style=\"color: #39F\"> 转发</a><font color=\"#CCCCCC\">|</font><a href='javascript:void(0)' onclick=\"addCon('对" + name + "说：','" + id + "','','3')\"> 评论</a>";
+            return "<a href='javascript:void(0)' onclick=\"addCon('" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(txt)) + "','" + id + "','" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(txtId)) + "','1')\" style=\"color: #39F\"> 转发</a><font color=\"#CCCCCC\">|</font><a href='javascript:void(0)' onclick=\"addCon('对" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(name)) + "说：','" + id + "','','3')\"> 评论</a>";
         }
         else
         { return "<a href='javascript:void(0)' onclick=\"if(confirm('确定要删除?')){g_del('" + id + "');}\">删除</a><font color=\"#CCCCCC\">|</font><font color=\"#999999\"> 转发</font>"; }
@@ -512,7 +512,7 @@ public partial class Microb_UserInfo_Microb : System.Web.UI.Page
                 {
                     if (!string.IsNullOrEmpty(lable[i]))
                     {
-                        spanhtml += "<span class='lables'><a href='/t/Search.aspx?key=" + lable[i] + "&Types=lab&type=2'>" + lable[i] + "</a>&nbsp;&nbsp;&nbsp;&nbsp;</span>";
+                        spanhtml += "<span class='lables'><a href='/t/Search.aspx?key=" + Server.UrlEncode(lable[i]) + "&Types=lab&type=2'>" + Server.HtmlEncode(lable[i]) + "</a>&nbsp;&nbsp;&nbsp;&nbsp;</span>";
                     }
                 }
             }

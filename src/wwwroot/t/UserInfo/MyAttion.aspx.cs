@@ -1,4 +1,5 @@
 using System;
+using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Data;
@@ -58,7 +59,7 @@ public partial class t_UserInfo_MyAttion : System.Web.UI.Page
             M_Uinfo uf = ull.GetUserBaseByuserid(mu.UserID); //头像
             Image1.ImageUrl = uf.UserFace;
             lblAddress.Text = uf.Province + "   " + uf.County;
-            if (labQQ.Text != null || BirthDay.Text != null || lbqMSN.Text != null)
+            if (!string.IsNullOrEmpty(uf.QQ) || !string.IsNullOrEmpty(uf.BirthDay) || !string.IsNullOrEmpty(uf.MSN))
             {
                 p123.Visible = false;
                 labQQ.Text = "QQ:" + uf.QQ;
@@ -230,7 +231,7 @@ public partial class t_UserInfo_MyAttion : System.Web.UI.Page
     protected string GetTimeFormat(string datetimes)
     {
         DateTime dt = DataConverter.CDate(datetimes);
-        return dt.Month + "月" + dt.Day + "日&nbsp;&nbsp;" + dt.Hour + ":" + dt.Minute;
+        return dt.Month + "月" + dt.Day + "日&nbsp;&nbsp;" + dt.Hour + ":" + dt.Minute.ToString("00");
     }
 
     /// <summary>
@@ -320,7 +321,7 @@ public partial class t_UserInfo_MyAttion : System.Web.UI.Page
 
     protected void ibSearch_Click(object sender, ImageClickEventArgs e)
     {
-        Response.Write("<script>location.href='/t/Search.aspx?key=" + Server.HtmlEncode(sear_input.Text) + "';</script>");
+        Response.Write("<script>location.href='/t/Search.aspx?key=" + Server.UrlEncode(sear_input.Text) + "';</script>");
     }
 
     //得到最后一条微博状况
@@ -361,7 +362,7 @@ public partial class t_UserInfo_MyAttion : System.Web.UI.Page
                 else
                     remark = "<font color=gray>转发 <strong>" + model.Inputer + "：</strong>" + ((model.Content.Length > 50) ? (model.Content.Substring(0, 50) + "......") : model.Content) + "</font>";//第一次转发
             }
-            return "<a href='javascript:void(0)' onclick=\"addCon('" + remark + "','" + id + "','" + forwardTxt + "','1')\" style=\"color: #39F\"> 转发</a><font color=\"#CCCCCC\">|</font><a href='javascript:void(0)' onclick=\"addCon('对" + inputer + "说：','" + id + "','','2')\"> 评论</a>";
+            return "<a href='javascript:void(0)' onclick=\"addCon('" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(remark)) + "','" + id + "','" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(forwardTxt)) + "','1')\" style=\"color: #39F\"> 转发</a><font color=\"#CCCCCC\">|</font><a href='javascript:void(0)' onclick=\"addCon('对" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(inputer)) + "说：','" + id + "','','2')\"> 评论</a>";
         }
         else
             return "<a href='javascript:void(0)' onclick=\"if(confirm('确定要删除?')){g_del('" + id + "');}\">删除</a><font color=\"#CCCCCC\">|</font><font color=\"#999999\"> 转发</font>";
@@ -476,6 +477,10 @@ public partial class t_UserInfo_MyAttion : System.Web.UI.Page
             {
                 dateDiff = " 七天前";
             }
+            if (ts.Days > 7)
+            {
+                dateDiff = MostDate.Month + "月" + MostDate.Day + "日";
+            }
         }
         return dateDiff;
     }
@@ -505,7 +510,7 @@ public partial class t_UserInfo_MyAttion : System.Web.UI.Page
                 {
                     if (!string.IsNullOrEmpty(lablesArray[i]))
                     { 
-                        result = result + "<span class='lables'>" + "<a href='../Search.aspx?key=" + lablesArray[i] + "&Types=lab&type=2" + "'>" + lablesArray[i] + "</a>" + "&nbsp;&nbsp;&nbsp;&nbsp;" + "</span>";
+                        result = result + "<span class='lables'>" + "<a href='../Search.aspx?key=" + Server.UrlEncode(lablesArray[i]) + "&Types=lab&type=2" + "'>" + Server.HtmlEncode(lablesArray[i]) + "</a>" + "&nbsp;&nbsp;&nbsp;&nbsp;" + "</span>";
                     }               
                 }
             }

@@ -60,14 +60,14 @@ namespace ML.Web.X1.Microb.UserInfo
             {
                 honame = mu.UserName;
             }
-            logtxt.Text = honame + "," + this.getnowkil() + " [<a href=\"/user/logout.aspx?url=/t/\">退出</a>]";
+            logtxt.Text = Server.HtmlEncode(honame) + "," + this.getnowkil() + " [<a href=\"/user/logout.aspx?url=/t/\">退出</a>]";
             sear_input.Attributes.Add("onFocus=this.value", "");
         }
 
         //搜索
         protected void ibSearch_Click(object sender, ImageClickEventArgs e)
         {
-            Response.Write("<script>location.href='../Search.aspx?key=" + Server.HtmlEncode(sear_input.Text) + "';</script>");
+            Response.Write("<script>location.href='../Search.aspx?key=" + Server.UrlEncode(sear_input.Text) + "';</script>");
         }
 
         //动态现时
@@ -138,6 +138,10 @@ namespace ML.Web.X1.Microb.UserInfo
                 FileSystemObject.CreateFileFolder(SiteConfig.SiteMapath() + "/m");//创建/M/文件夹
             }
             string path = SiteConfig.SiteMapath() + "/m/" + name;//小窝路径文件夹
+            if (!System.IO.Path.GetFullPath(path).StartsWith(System.IO.Path.GetFullPath(SiteConfig.SiteMapath() + "/m/")))
+            {
+                return;//路径须在 /m/ 文件夹内
+            }
             if (FileSystemObject.IsExist(path, FsoMethod.Folder) == false)
             {
                 FileSystemObject.CreateFileFolder(path);//创建域名路径

@@ -38,24 +38,28 @@ public partial class Microb_UserInfo_UserGroup : System.Web.UI.Page
         {
             stname = userinfo.UserName;
         }
-        logtxt.Text = stname + "," + getnowkil()+" [<a href=\"/user/logout.aspx?url=/t/\">退出</a>]";
+        logtxt.Text = Server.HtmlEncode(stname) + "," + getnowkil()+" [<a href=\"/user/logout.aspx?url=/t/\">退出</a>]";
         //判断移动的目的地
         if (Request.QueryString["ToGroup"] != null)
         {
             M_UserFriendTable ufinfo = new M_UserFriendTable();
             ufinfo = ufbll.GetUserFriendByID(DataConverter.CLng(Request.QueryString["curid"]));
-            ufinfo.GroupID = DataConverter.CLng(Request.QueryString["ToGroup"]);
-            ufbll.UpdateUserFriend(ufinfo);
-            //当前用户的关注数加1
-            M_Microb curmicinfo = bmic.GetSelectUserid(userinfo.UserID);
-            curmicinfo.Attention = curmicinfo.Attention + 1;
-            bmic.GetUpdate(curmicinfo);
-            //被移动用户的粉丝数加1
-            M_Microb friendicinfo = bmic.GetSelectUserid(ufinfo.FriendID);
-            if (friendicinfo != null && friendicinfo.UserId > 0)
+            //只移动自己的好友, 已在目标组(刷新或回发)时不再移动和计数
+            if (ufinfo.UserID == userinfo.UserID && ufinfo.GroupID != DataConverter.CLng(Request.QueryString["ToGroup"]))
             {
-                friendicinfo.Fans = friendicinfo.Fans + 1;
-                bmic.GetUpdate(friendicinfo);
+                ufinfo.GroupID = DataConverter.CLng(Request.QueryString["ToGroup"]);
+                ufbll.UpdateUserFriend(ufinfo);
+                //当前用户的关注数加1
+                M_Microb curmicinfo = bmic.GetSelectUserid(userinfo.UserID);
+                curmicinfo.Attention = curmicinfo.Attention + 1;
+                bmic.GetUpdate(curmicinfo);
+                //被移动用户的粉丝数加1
+                M_Microb friendicinfo = bmic.GetSelectUserid(ufinfo.FriendID);
+                if (friendicinfo != null && friendicinfo.UserId > 0)
+                {
+                    friendicinfo.Fans = friendicinfo.Fans + 1;
+                    bmic.GetUpdate(friendicinfo);
+                }
             }
         }
         M_UserFriendGroup model = ufbll.GetGroupByid(userinfo.UserID, 1);//获取用户在Microb中设置的可见组
@@ -68,7 +72,7 @@ public partial class Microb_UserInfo_UserGroup : System.Web.UI.Page
     }
     protected void ibSearch_Click(object sender, ImageClickEventArgs e)
     {
-        Response.Write("<script>location.href='../Search.aspx?key=" + Server.HtmlEncode(this.sear_input.Text) + "';</script>");
+        Response.Write("<script>location.href='../Search.aspx?key=" + Server.UrlEncode(this.sear_input.Text) + "';</script>");
     }
     protected string getnowkil()
     {

@@ -17,6 +17,6 @@ public partial class Weibo_UserInfo_infoFindPwd : System.Web.UI.Page
     }
     protected void ibSearch_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
-        Response.Write("<script>location.href='../Search.aspx?key=" + Server.HtmlEncode(this.sear_input.Text) + "';</script>");
+        Response.Write("<script>location.href='../Search.aspx?key=" + Server.UrlEncode(this.sear_input.Text) + "';</script>");
     }
 }

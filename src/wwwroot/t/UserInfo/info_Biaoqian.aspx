@@ -27,7 +27,7 @@
     <h3>热门标签</h3>
     <asp:DataList ID="dlBiaoQian" runat="server" OnItemCommand="dlBiaoQian_ItemCommand">
         <ItemTemplate>
-            <asp:LinkButton runat="server" CommandName="addName" CommandArgument='<%# Eval("name") %>' Text='<%# Eval("name") %>' />
+            <asp:LinkButton runat="server" CommandName="addName" CommandArgument='<%# Eval("name") %>' Text='<%# Server.HtmlEncode(Eval("name").ToString()) %>' />
         </ItemTemplate>
     </asp:DataList>
 </form>

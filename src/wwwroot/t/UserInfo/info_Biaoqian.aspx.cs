@@ -62,7 +62,7 @@ public partial class Weibo_UserInfo_info_Biaoqian : System.Web.UI.Page
         {
             name = muser.UserName;
         }
-        logtxt.Text = name+"," + this.getnowkil() + " [<a href=\"/user/logout.aspx?url=/t/\">退出</a>]";
+        logtxt.Text = Server.HtmlEncode(name)+"," + this.getnowkil() + " [<a href=\"/user/logout.aspx?url=/t/\">退出</a>]";
     }
 
     /// <summary>
@@ -94,7 +94,7 @@ public partial class Weibo_UserInfo_info_Biaoqian : System.Web.UI.Page
 
     protected void ibSearch_Click(object sender, ImageClickEventArgs e)
     {
-        Response.Write("<script>location.href='../Search.aspx?key=" + Server.HtmlEncode(sear_input.Text) + "';</script>");
+        Response.Write("<script>location.href='../Search.aspx?key=" + Server.UrlEncode(sear_input.Text) + "';</script>");
     }
     protected string getnowkil()
     {
@@ -153,20 +153,22 @@ public partial class Weibo_UserInfo_info_Biaoqian : System.Web.UI.Page
             }
         }
         //获取标签和当前标签比较，是否存在，存在+1 不存在 添加
-        for (int i = 0; i < nameArr.Length; i++)
+        for (int i = 0; i < names1.Count; i++)
         {
-            if (!string.IsNullOrEmpty(nameArr[i]) && !names2.Contains(nameArr[i].Trim()))
+            if (("," + microb.BiaoQian + ",").Contains("," + names1[i] + ","))
+                continue;//已有的标签不再计数
+            if (!string.IsNullOrEmpty(names1[i]) && !names2.Contains(names1[i].Trim()))
             {
                 M_BiaoQian bq = new M_BiaoQian();
-                bq.Name = nameArr[i].Trim();
+                bq.Name = names1[i].Trim();
                 bq.Count = 1;
                 bq.Time = DateTime .Now ;
                 wbUser.GetInsertBiaoQian(bq);
-                names2.Add(nameArr[i].Trim());
+                names2.Add(names1[i].Trim());
             }
-            else if(!string.IsNullOrEmpty(nameArr[i]))
+            else if(!string.IsNullOrEmpty(names1[i]))
             {
-                wbUser.UpdateBiaoQian(nameArr[i]);
+                wbUser.UpdateBiaoQian(names1[i]);
             }
         }
         if (string.IsNullOrEmpty(microb.BiaoQian))
@@ -174,7 +176,7 @@ public partial class Weibo_UserInfo_info_Biaoqian : System.Web.UI.Page
             microb.BiaoQian = ",";
             for (int i = 0; i < names1.Count; i++)
             {
-                if (microb.BiaoQian.Split(',').Length > 10)
+                if (microb.BiaoQian.Split(',').Length > 11)
                 { lblMessage.Text = "您的标签不能超过10条"; break; }
                 microb.BiaoQian += names1[i] + ",";
             }
@@ -186,7 +188,7 @@ public partial class Weibo_UserInfo_info_Biaoqian : System.Web.UI.Page
             {
                 if (!string.IsNullOrEmpty(names1[i]) && newB.IndexOf(","+names1[i] +",") == -1)
                 {
-                    if (microb.BiaoQian.Split(',').Length > 10)
+                    if (microb.BiaoQian.Split(',').Length > 11)
                     { lblMessage.Text = "您的标签不能超过10条"; break; }
                     microb.BiaoQian += names1[i] + ",";
                     
@@ -209,7 +211,7 @@ public partial class Weibo_UserInfo_info_Biaoqian : System.Web.UI.Page
                 for (int i = 0; i < arr.Length; i++)
                 {
                     if (!string.IsNullOrEmpty(arr[i]))
-                        str += "<span   class='lables'><a href='../Search.aspx?key=" + arr[i] + "&Types=lab&type=1'>" + arr[i] + "</a>&nbsp;|&nbsp;<a href='javascript:void(0)'   onclick=\"DelLetter('" + arr[i] + "')\" class='del'>×    </a></span>";
+                        str += "<span   class='lables'><a href='../Search.aspx?key=" + Server.UrlEncode(arr[i]) + "&Types=lab&type=1'>" + Server.HtmlEncode(arr[i]) + "</a>&nbsp;|&nbsp;<a href='javascript:void(0)'   onclick=\"DelLetter('" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(arr[i])) + "')\" class='del'>×    </a></span>";
                 }
             }
         }
@@ -227,6 +229,7 @@ public partial class Weibo_UserInfo_info_Biaoqian : System.Web.UI.Page
             if (string.IsNullOrEmpty(microb.BiaoQian))
             {
                 microb.BiaoQian = "," + name + ",";
+                wbUser.UpdateBiaoQian(name);
             }
             else
             {
@@ -245,14 +248,14 @@ public partial class Weibo_UserInfo_info_Biaoqian : System.Web.UI.Page
                 
                 if (!names1.Contains(name))
                 {
-                    if (microb.BiaoQian.Split(',').Length > 10)
+                    if (microb.BiaoQian.Split(',').Length > 11)
                     { lblMessage.Text = "您的标签不能超过10条"; }
-                    else { microb.BiaoQian += name + ",";                        
+                    else { microb.BiaoQian += name + ",";
+                        wbUser.UpdateBiaoQian(name);
                     }
                     
                 }                
             }
-            wbUser.UpdateBiaoQian(name);
             wbUser.UpdateMicrob(microb);
             Bind();
         }

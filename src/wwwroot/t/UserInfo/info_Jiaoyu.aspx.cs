@@ -75,16 +75,17 @@ public partial class Weibo_UserInfo_info_Jiaoyu : System.Web.UI.Page
             {
                 HoneyName = mu.UserName;
             }
-            this.logtxt.Text = HoneyName + "," + getnowkil() + " [<a href=\"/user/logout.aspx?url=/t/\">退出</a>]";
+            this.logtxt.Text = Server.HtmlEncode(HoneyName) + "," + getnowkil() + " [<a href=\"/user/logout.aspx?url=/t/\">退出</a>]";
             string SecretsLength = "";
             foreach (DataRow dr in table.Rows)
             {
-                this.province.SelectedItem.Text = dr["Province"].ToString();
-                this.city.SelectedItem.Text = dr["County"].ToString();
+                this.province.SelectedIndex = this.province.Items.IndexOf(this.province.Items.FindByText(dr["Province"].ToString()));
+                province_SelectedIndexChanged(null, null);
+                this.city.SelectedIndex = this.city.Items.IndexOf(this.city.Items.FindByText(dr["County"].ToString()));
                 this.txtSchool.Text = dr["School"].ToString();
                 this.txtClass.Text = dr["Class"].ToString();
-                this.ddlBeginDate.SelectedItem.Text = dr["BeginTime"].ToString();
-                this.ddlEndDate.SelectedItem.Text = dr["EndTime"].ToString();
+                this.ddlBeginDate.SelectedIndex = this.ddlBeginDate.Items.IndexOf(this.ddlBeginDate.Items.FindByText(dr["BeginTime"].ToString()));
+                this.ddlEndDate.SelectedIndex = this.ddlEndDate.Items.IndexOf(this.ddlEndDate.Items.FindByText(dr["EndTime"].ToString()));
                 SecretsLength = dr["Secrets"].ToString();
                 if (!String.IsNullOrEmpty(SecretsLength))
                 {
@@ -96,7 +97,7 @@ public partial class Weibo_UserInfo_info_Jiaoyu : System.Web.UI.Page
     }
     protected void ibSearch_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
-        Response.Write("<script>location.href='../Search.aspx?key=" + Server.HtmlEncode(this.sear_input.Text) + "';</script>");
+        Response.Write("<script>location.href='../Search.aspx?key=" + Server.UrlEncode(this.sear_input.Text) + "';</script>");
     }
     protected string getnowkil()
     {
@@ -126,7 +127,7 @@ public partial class Weibo_UserInfo_info_Jiaoyu : System.Web.UI.Page
     protected void load_year()
     {
         this.ddlBeginDate.Items.Clear();
-        for (int i = 1950; i <= 2012; i++)
+        for (int i = 1950; i <= DateTime.Now.Year; i++)
         {
             this.ddlBeginDate.Items.Add(i.ToString());
             this.ddlEndDate.Items.Add(i.ToString());
@@ -163,6 +164,12 @@ public partial class Weibo_UserInfo_info_Jiaoyu : System.Web.UI.Page
         this.microb.Class = this.txtClass.Text.Trim();
         this.microb.BeginTime = this.ddlBeginDate.SelectedItem.Text;
         this.microb.EndTime = this.ddlEndDate.SelectedItem.Text;
+        if (string.IsNullOrEmpty(this.microb.Secrets))
+        {
+            this.microb.Secrets = "0,0,0,0,0,0,0,0";
+        }
+        int secretPos = this.microb.Secrets.LastIndexOf(",");//倒数第二位是教育的隐私设置
+        this.microb.Secrets = this.microb.Secrets.Substring(0, secretPos - 1) + this.ddlSelect.SelectedValue + this.microb.Secrets.Substring(secretPos);
         if (wbUser.UpdateMicrob(microb) && bUser.UpdateBase(_Uinfo))
         {
             lbltip.Text = "保存成功";

@@ -48,8 +48,8 @@ public partial class Weibo_UserInfo_info_Jiben : System.Web.UI.Page
             int day = int.Parse(d.Day.ToString());
             load_day(year, month);
             this.ddlYear.SelectedValue = year.ToString();
-            this.ddlMonth.SelectedValue = month.ToString();
-            this.ddlDay.SelectedValue = day.ToString();
+            this.ddlMonth.SelectedValue = month.ToString("00");
+            this.ddlDay.SelectedValue = day.ToString("00");
 
             sear_input.Attributes.Add("onFocus=this.value", "");
             M_UserInfo muser = bUser.GetLogin();
@@ -86,15 +86,16 @@ public partial class Weibo_UserInfo_info_Jiben : System.Web.UI.Page
             {
                 name = muser.UserName;
             }
-               logtxt.Text = name + "," + this.getnowkil() + " [<a href=\"/user/logout.aspx?url=/t/\">退出</a>]";
+               logtxt.Text = Server.HtmlEncode(name) + "," + this.getnowkil() + " [<a href=\"/user/logout.aspx?url=/t/\">退出</a>]";
             int userid = muser.UserID;
             table = wbUser.GetUserByUserId(userid);
             foreach (DataRow dr in table.Rows)
             {
                 txtNichen.Text = dr["honeyName"].ToString();
                 txtName.Text = dr["TrueName"].ToString();
-                this.province.SelectedItem.Text = dr["Province"].ToString();
-                this.city.SelectedItem.Text = dr["County"].ToString();
+                this.province.SelectedIndex = this.province.Items.IndexOf(this.province.Items.FindByText(dr["Province"].ToString()));
+                ddlSheng_SelectedIndexChanged(null, null);
+                this.city.SelectedIndex = this.city.Items.IndexOf(this.city.Items.FindByText(dr["County"].ToString()));
                 bool sex = DataConverter.CBool(dr["UserSex"].ToString());
                 if (sex == true)
                 {
@@ -146,7 +147,7 @@ public partial class Weibo_UserInfo_info_Jiben : System.Web.UI.Page
 
     protected void ibSearch_Click(object sender, ImageClickEventArgs e)
     {
-        Response.Write("<script>location.href='../Search.aspx?key=" + Server.HtmlEncode(sear_input.Text) + "';</script>");
+        Response.Write("<script>location.href='../Search.aspx?key=" + Server.UrlEncode(sear_input.Text) + "';</script>");
     }
     protected string getnowkil()
     {
@@ -193,7 +194,7 @@ public partial class Weibo_UserInfo_info_Jiben : System.Web.UI.Page
     protected void load_year()
     {
         this.ddlYear.Items.Clear();
-        for (int i = 1950; i <= 2012; i++)
+        for (int i = 1950; i <= DateTime.Now.Year; i++)
         {
             ddlYear.Items.Add(i.ToString());
         }
@@ -272,7 +273,8 @@ public partial class Weibo_UserInfo_info_Jiben : System.Web.UI.Page
         string emailCode = this.ddlEmail.SelectedValue;
         string qqCode = this.ddlQq.SelectedValue;
         string msnCode = this.ddlMsn.SelectedValue;
-        microb.Secrets = selectCode + "," + statusCode + "," + bokeCode + "," + emailCode + "," + qqCode + "," + msnCode;
+        string[] secrets = microb.Secrets.Split(',');//后两位是教育和职业的隐私设置, 保留
+        microb.Secrets = selectCode + "," + statusCode + "," + bokeCode + "," + emailCode + "," + qqCode + "," + msnCode + "," + secrets[secrets.Length - 2] + "," + secrets[secrets.Length - 1];
         bool result1 = wbUser.UpdateMicrob(microb);
         bool result2 = bUser.UpdateBase(mu);
         bool result3 = bUser.UpDateUser(muser);

@@ -98,8 +98,8 @@ public partial class Weibo_UserInfo_info_MyWeibo : CompressViewState
 
                 if (ubases.HoneyName != null && ubases.HoneyName != "")
                 {
-                    Bname.Text = ubases.HoneyName;
-                    lblName.Text = ubases.HoneyName;
+                    Bname.Text = Server.HtmlEncode(ubases.HoneyName);
+                    lblName.Text = Server.HtmlEncode(ubases.HoneyName);
                 }
                 else
                 {
@@ -108,11 +108,11 @@ public partial class Weibo_UserInfo_info_MyWeibo : CompressViewState
                 }
 
 
-                logtxt.Text = loginName + "," + getnowkil() + " [<a href=\"/user/logout.aspx?url=/t/\">退出</a>]";
+                logtxt.Text = Server.HtmlEncode(loginName) + "," + getnowkil() + " [<a href=\"/user/logout.aspx?url=/t/\">退出</a>]";
                 Image1.ImageUrl = ubases.UserFace;
                 lblAddress.Text = ubases.Province + "   " + ubases.County;
 
-                if (labQQ.Text != null || BirthDay.Text != null || lbqMSN.Text != null)
+                if (!string.IsNullOrEmpty(ubases.QQ) || !string.IsNullOrEmpty(ubases.BirthDay) || !string.IsNullOrEmpty(ubases.MSN))
                 {
                     p123.Visible = false;
                     labQQ.Text = "QQ:" + ubases.QQ;
@@ -130,7 +130,7 @@ public partial class Weibo_UserInfo_info_MyWeibo : CompressViewState
                 {
                     if (microb.Certification == 1)
                     {
-                        Bname.Text = ubases.HoneyName + "&nbsp;U";
+                        Bname.Text = Server.HtmlEncode(ubases.HoneyName) + "&nbsp;U";
                     }
                     loginName = ubases.HoneyName;
                 }
@@ -386,7 +386,7 @@ public partial class Weibo_UserInfo_info_MyWeibo : CompressViewState
     protected string GetTimeFormat(string datetimes)
     {
         DateTime dt = DataConverter.CDate(datetimes);
-        return dt.Month + "月" + dt.Day + "日&nbsp;&nbsp;" + dt.Hour + ":" + dt.Minute;
+        return dt.Month + "月" + dt.Day + "日&nbsp;&nbsp;" + dt.Hour + ":" + dt.Minute.ToString("00");
     }
 
     /// <summary>
@@ -492,7 +492,7 @@ public partial class Weibo_UserInfo_info_MyWeibo : CompressViewState
 
     protected void ibSearch_Click(object sender, ImageClickEventArgs e)
     {
-        Response.Write("<script>location.href='/t/Search.aspx?key=" + Server.HtmlEncode(sear_input.Text) + "';</script>");
+        Response.Write("<script>location.href='/t/Search.aspx?key=" + Server.UrlEncode(sear_input.Text) + "';</script>");
     }
 
     /// <summary>
@@ -555,7 +555,7 @@ public partial class Weibo_UserInfo_info_MyWeibo : CompressViewState
         {
             delstr = "<a href='javascript:void(0)' onclick=\"if(confirm('你确定要删除吗？')){g_del('" + id + "');}\">删除</a>";
         }
-        return delstr + " <a href='javascript:void(0)' onclick=\"addCon('" + replacebr(scontent) + "','" + id + "','" + scon + "','1')\" style=\"color: #39F\">转发</a><font color=\"#CCCCCC\">|</font> <a href='javascript:void(0)' onclick=\"addCon('对" + ins + "说：','" + id + "','','3')\">评论</a>";
+        return delstr + " <a href='javascript:void(0)' onclick=\"addCon('" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(replacebr(scontent))) + "','" + id + "','" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(scon)) + "','1')\" style=\"color: #39F\">转发</a><font color=\"#CCCCCC\">|</font> <a href='javascript:void(0)' onclick=\"addCon('对" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(ins)) + "说：','" + id + "','','3')\">评论</a>";
     }
 
     private static string replacebr(string content)
@@ -613,7 +613,7 @@ public partial class Weibo_UserInfo_info_MyWeibo : CompressViewState
                 {
                     if (!string.IsNullOrEmpty(sContent[i]))
                     {
-                        Content += "<span class='lables'><a href='../Search.aspx?key=" + sContent[i] + "&Types=lab&type=2'>" + sContent[i] + "</a>&nbsp;&nbsp;&nbsp;&nbsp;</span>";
+                        Content += "<span class='lables'><a href='../Search.aspx?key=" + Server.UrlEncode(sContent[i]) + "&Types=lab&type=2'>" + Server.HtmlEncode(sContent[i]) + "</a>&nbsp;&nbsp;&nbsp;&nbsp;</span>";
                     }
                 }
             }

@@ -61,13 +61,13 @@ public partial class Weibo_UserInfo_info_Pwd : System.Web.UI.Page
             {
                 stname = userInfo.UserName;
             }
-            logtxt.Text = stname + "," + getnowkil() + " [<a href=\"/user/logout.aspx?url=/t/\">退出</a>]";
+            logtxt.Text = Server.HtmlEncode(stname) + "," + getnowkil() + " [<a href=\"/user/logout.aspx?url=/t/\">退出</a>]";
         }
         sear_input.Attributes.Add("onFocus=this.value", "");
     }
     protected void ibSearch_Click(object sender, ImageClickEventArgs e)
     {
-        Response.Write("<script>location.href='../Search.aspx?key=" + Server.HtmlEncode(this.sear_input.Text) + "';</script>");
+        Response.Write("<script>location.href='../Search.aspx?key=" + Server.UrlEncode(this.sear_input.Text) + "';</script>");
     }
     protected string getnowkil()
     {

@@ -59,7 +59,7 @@ public partial class Microb_UserInfo_info_Secrecy : System.Web.UI.Page
             {
                 stname = userinfo.UserName;
             }
-            logtxt.Text = stname + "," + getnowkil()+" [<a href=\"/user/logout.aspx?url=/t/\">退出</a>]"; ;
+            logtxt.Text = Server.HtmlEncode(stname) + "," + getnowkil()+" [<a href=\"/user/logout.aspx?url=/t/\">退出</a>]"; ;
             M_Microb micrbo = bmicrob.GetSelectUserid(userinfo.UserID);
             if (micrbo != null)
             {
@@ -72,7 +72,7 @@ public partial class Microb_UserInfo_info_Secrecy : System.Web.UI.Page
     }
     protected void ibSearch_Click(object sender, ImageClickEventArgs e)
     {
-        Response.Write("<script>location.href='../Search.aspx?key=" + Server.HtmlEncode(this.sear_input.Text) + "';</script>");
+        Response.Write("<script>location.href='../Search.aspx?key=" + Server.UrlEncode(this.sear_input.Text) + "';</script>");
     }
     protected string getnowkil()
     {
@@ -100,7 +100,7 @@ public partial class Microb_UserInfo_info_Secrecy : System.Web.UI.Page
     protected void btnSave_Click(object sender, EventArgs e)
     {
         int userid = DataConverter.CLng(hfUserid.Value);
-        if (userid > 0)
+        if (userid > 0 && userid == buser.GetLogin().UserID)//只能修改自己的设置
         {
             M_Microb model = bmicrob.GetSelectUserid(userid);//获取微博配置信息
             if (model != null && model.UserId > 0)

@@ -53,14 +53,14 @@ namespace ML.Web.X1.Weibo.UserInfo.info
             {
                 honame = mu.UserName;
             }
-            logtxt.Text = honame + "," + this.getnowkil() + " [<a href=\"/user/logout.aspx?url=/t/\">退出</a>]";
+            logtxt.Text = Server.HtmlEncode(honame) + "," + this.getnowkil() + " [<a href=\"/user/logout.aspx?url=/t/\">退出</a>]";
             sear_input.Attributes.Add("onFocus=this.value", "");
         }
 
         //搜索
         protected void ibSearch_Click(object sender, ImageClickEventArgs e)
         {
-            Response.Write("<script>location.href='../Search.aspx?key=" + Server.HtmlEncode(sear_input.Text) + "';</script>");
+            Response.Write("<script>location.href='../Search.aspx?key=" + Server.UrlEncode(sear_input.Text) + "';</script>");
         }
 
         //动态现时
@@ -109,7 +109,7 @@ namespace ML.Web.X1.Weibo.UserInfo.info
                 //===检查类型是否合法
                 trueflname = System.IO.Path.GetExtension(FupFile.FileName).ToLower();
 
-                strpath = "/UploadFiles/userface/" + FupFile.FileName;
+                strpath = "/UploadFiles/userface/" + buser.GetLogin().UserID + "_" + FupFile.FileName;//按会员区分, 不覆盖他人头像
 
                 for (int i = 0; i < filext.Length; i++)
                 {
@@ -132,7 +132,7 @@ namespace ML.Web.X1.Weibo.UserInfo.info
             {
                 //生成存储物理路径文件夹
                 FileSystemObject.CreateFileFolder(filedir, HttpContext.Current);
-                FupFile.PostedFile.SaveAs(filedir + FupFile.FileName);
+                FupFile.PostedFile.SaveAs(filedir + System.IO.Path.GetFileName(strpath));
 
                 M_Uinfo mu = buser.GetUserBaseByuserid(buser.GetLogin().UserID);
                 if (mu != null)

@@ -84,12 +84,13 @@ public partial class Weibo_UserInfo_info_Zhiye : System.Web.UI.Page
                 table = wbUser.GetUserByUserId(userId);
                 foreach (DataRow dr in table.Rows)
                 {
-                    this.province.SelectedItem.Text = dr["workProvince"].ToString();
-                    this.city.SelectedItem.Text =  dr["workCity"].ToString();
+                    this.province.SelectedIndex = this.province.Items.IndexOf(this.province.Items.FindByText(dr["workProvince"].ToString()));
+                    province_SelectedIndexChanged(null, null);
+                    this.city.SelectedIndex = this.city.Items.IndexOf(this.city.Items.FindByText(dr["workCity"].ToString()));
                     this.txtDanwei.Text =  dr["Danwei"].ToString();
                     this.txtBumen.Text =  dr["Bumen"].ToString();
-                    this.ddlBeginDate.SelectedItem.Text = dr["WorkBegin"].ToString();
-                    this.ddlEndDate.SelectedItem.Text = dr["WorkEnd"].ToString();
+                    this.ddlBeginDate.SelectedIndex = this.ddlBeginDate.Items.IndexOf(this.ddlBeginDate.Items.FindByText(dr["WorkBegin"].ToString()));
+                    this.ddlEndDate.SelectedIndex = this.ddlEndDate.Items.IndexOf(this.ddlEndDate.Items.FindByText(dr["WorkEnd"].ToString()));
                     string Secret = dr["Secrets"].ToString();
                     if (!string.IsNullOrEmpty(Secret))
                     {
@@ -109,13 +110,13 @@ public partial class Weibo_UserInfo_info_Zhiye : System.Web.UI.Page
     }
     protected void ibSearch_Click(object sender, ImageClickEventArgs e)
     {
-        Response.Write("<script>location.href='../Search.aspx?key=" + Server.HtmlEncode(sear_input.Text) + "';</script>");
+        Response.Write("<script>location.href='../Search.aspx?key=" + Server.UrlEncode(sear_input.Text) + "';</script>");
     }
 
     protected void load_year()
     {
         ddlBeginDate.Items.Clear();
-        for (int i = 1950; i <= 2012; i++)
+        for (int i = 1950; i <= DateTime.Now.Year; i++)
         {
             ddlBeginDate.Items.Add(i.ToString());
             ddlEndDate.Items.Add(i.ToString());
@@ -159,6 +160,11 @@ public partial class Weibo_UserInfo_info_Zhiye : System.Web.UI.Page
                 microb.Bumen = this.txtBumen.Text.Trim();
                 microb.WorkBegin = this.ddlBeginDate.SelectedItem.Text.Trim();
                 microb.WorkEnd = this.ddlEndDate.SelectedItem.Text.Trim();
+                if (string.IsNullOrEmpty(microb.Secrets))
+                {
+                    microb.Secrets = "0,0,0,0,0,0,0,0";
+                }
+                microb.Secrets = microb.Secrets.Substring(0, microb.Secrets.LastIndexOf(",") + 1) + this.ddlSelect.SelectedValue;//最后一位是职业的隐私设置
                 if (wbUser.UpdateMicrob(microb) && bUser.UpdateBase(mimf))
                 {
                     this.lbltip.Text = "保存成功";
