@@ -453,7 +453,6 @@ public partial class Microb_UserInfo_Microb : System.Web.UI.Page
 
     public string GetLink(string Inputer, string id)
     {
-        EvreTix.BLL.B_Microb mll = new EvreTix.BLL.B_Microb();
         EvreTix.Model.M_UserInfo userInfo = ull.GetUserByUserID(DataConverter.CLng(Inputer));
         string name = userInfo != null ? userInfo.UserName : "";
         if (tll.IsUserMircobo(Inputer) == "1")

@@ -307,10 +307,9 @@ public partial class t_UserInfo_MyAttion : System.Web.UI.Page
     protected String Replace(String content, String fromtxt, String totxt)
     {
         String strRet = null;
-        String Patrn = fromtxt;
         try
         {
-            Regex r = new Regex(Patrn);
+            Regex r = new Regex(fromtxt);
             strRet = r.Replace(content, totxt);
         }
         catch (ArgumentException)
@@ -341,7 +340,6 @@ public partial class t_UserInfo_MyAttion : System.Web.UI.Page
     //处理URL 连接
     public string GetLink(string Inputer, string id)
     {
-        B_Microb bms = new B_Microb();
         M_UserInfo use = ull.GetUserByUserID(DataConverter.CLng(Inputer));
         string inputer = (use != null) ? use.UserName : "";
         if (tll.IsUserMircobo(Inputer) == "1")

@@ -42,8 +42,7 @@ public partial class Microb_UserInfo_UserGroup : System.Web.UI.Page
         //判断移动的目的地
         if (Request.QueryString["ToGroup"] != null)
         {
-            M_UserFriendTable ufinfo = new M_UserFriendTable();
-            ufinfo = ufbll.GetUserFriendByID(DataConverter.CLng(Request.QueryString["curid"]));
+            M_UserFriendTable ufinfo = ufbll.GetUserFriendByID(DataConverter.CLng(Request.QueryString["curid"]));
             //只移动自己的好友, 已在目标组(刷新或回发)时不再移动和计数
             if (ufinfo.UserID == userinfo.UserID && ufinfo.GroupID != DataConverter.CLng(Request.QueryString["ToGroup"]))
             {
@@ -143,13 +142,11 @@ public partial class Microb_UserInfo_UserGroup : System.Web.UI.Page
     {
 
 
-        M_UserFriendTable ufinfo = new M_UserFriendTable();
-        ufinfo = ufbll.GetUserFriendByID(Convert.ToInt32(curid));
+        M_UserFriendTable ufinfo = ufbll.GetUserFriendByID(Convert.ToInt32(curid));
 
         string strreturn = "<div class=title>从" + "<font color=red>" + ufinfo.GroupName + "</font>移入" + "</div>";
 
-        DataTable dt = new DataTable();
-        dt = ufbll.GetGroup(Convert.ToInt32(uid));//分组
+        DataTable dt = ufbll.GetGroup(Convert.ToInt32(uid));//分组
         if (dt != null && dt.Rows.Count > 0)
         {
             for (int i = 0; i < dt.Rows.Count; i++)

@@ -37,8 +37,6 @@ public partial class Weibo_UserInfo_info_Jiaoyu : System.Web.UI.Page
             this.province.DataBind();
             province_SelectedIndexChanged(null, null);
             load_year();
-            DateTime now = DateTime.Now.Date;
-            int year = int.Parse(now.Year.ToString());
             int UserId = bUser.GetLogin().UserID;
             table = wbUser.GetUserByUserId(UserId);
             EvreTix.Model.M_UserInfo mu = bUser.GetLogin();

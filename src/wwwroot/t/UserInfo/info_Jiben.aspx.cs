@@ -6,7 +6,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using System.Web.UI;
 using EvreTix.BLL;
 using EvreTix.Common;
 using EvreTix.Components;
@@ -116,11 +115,6 @@ public partial class Weibo_UserInfo_info_Jiben : System.Web.UI.Page
                         this.ddlMonth.SelectedValue = riqi.Substring(a + 1, b - a - 1);
                         this.ddlDay.SelectedValue = riqi.Substring(b + 1);
                     }
-                }
-                string questr = dr["BlogURL"].ToString();
-                if (questr.IndexOf("http://") == -1)
-                {
-                    questr = "http://" + questr;
                 }
                 txtAddress.Text = dr["BlogURL"].ToString();
                 txtEmail.Text = dr["Email"].ToString();

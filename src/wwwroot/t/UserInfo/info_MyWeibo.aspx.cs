@@ -250,7 +250,7 @@ public partial class Weibo_UserInfo_info_MyWeibo : CompressViewState
         M_UserInfo loginUser = ull.GetLogin();
         if (null != loginUser && loginUser.UserID > 0 && loginUser.UserID != userid)
         {
-            M_UserFriendTable m = buserfriend.GetUserFriendByUserIDs(userid);
+            buserfriend.GetUserFriendByUserIDs(userid);
             M_UserFriendTable ml = buserfriend.GetUserFriendByUserIDAndFriendID(loginUser.UserID, userid);
             M_UserFriendTable m2 = buserfriend.GetUserFriendByUserIDAndFriendID(userid, loginUser.UserID);
             if (null != ml && ml.BlackGroup == 1 || null != m2 && m2.BlackGroup == 1)
@@ -461,7 +461,7 @@ public partial class Weibo_UserInfo_info_MyWeibo : CompressViewState
                     str = str.Replace(m.Value, replaceStr);
                 }
             }
-            catch (ArgumentException ex)
+            catch (ArgumentException)
             {
             }
         }
@@ -484,7 +484,7 @@ public partial class Weibo_UserInfo_info_MyWeibo : CompressViewState
             Regex re = new Regex(fromtxt);
             retval = re.Replace(content, totxt);
         }
-        catch (ArgumentException ex)
+        catch (ArgumentException)
         {
         }
         return retval;
@@ -525,7 +525,6 @@ public partial class Weibo_UserInfo_info_MyWeibo : CompressViewState
     /// <returns></returns>
     public string GetLink(string Inputer, string id)
     {
-        B_Microb mvei = new B_Microb();
         M_UserInfo minfores = ull.GetUserByUserID(DataConverter.CLng(Inputer));
         string ins = (null != minfores) ? minfores.UserName : "";
         M_Mbtopic rmodel = tll.GetSelect(DataConverter.CLng(id));
@@ -603,10 +602,7 @@ public partial class Weibo_UserInfo_info_MyWeibo : CompressViewState
         string Content = "";
         if (!string.IsNullOrEmpty(lables))
         {
-            string sTag = lables;
-            char[] cChar = { ',' };
-
-            string[] sContent = sTag.Split(cChar);
+            string[] sContent = lables.Split(',');
             if (sContent != null && sContent.Length > 0)
             {
                 for (int i = 0; i < sContent.Length; i++)

@@ -44,8 +44,6 @@ public partial class Weibo_UserInfo_info_Zhiye : System.Web.UI.Page
 
                 load_year();
 
-                DateTime currDate = System.DateTime.Now.Date;
-                DataConverter.CLng(currDate.Year.ToString());
                 M_UserInfo mui = bUser.GetLogin();
                 if (bmicrob.GetSelectUserid(mui.UserID) == null || bmicrob.GetSelectUserid(mui.UserID).id <= 0)
                 {
