@@ -393,9 +393,9 @@ public partial class Microb_UserInfo_Microb : System.Web.UI.Page
         System.Text.RegularExpressions.Match str;
         foreach (string s in sf)
         {
-            string[] imgs = s.ToString().Split(',');
-            string tagtxt = imgs[0].ToString().Replace("[", "\\[").Replace("]", "\\]");
-            string imgpath = imgs[1].ToString();
+            string[] imgs = s.Split(',');
+            string tagtxt = imgs[0].Replace("[", "\\[").Replace("]", "\\]");
+            string imgpath = imgs[1];
             conne = Replace(conne, tagtxt, "<img src=\"/App_Themes/Microblog/images/" + imgpath + "\"  />");
             #region
             str = null;

@@ -127,11 +127,11 @@ public partial class t_UserInfo_MyAttion : System.Web.UI.Page
     {
         string broad = tll.GetNewBroads(id);
         string biaoqingtemp = "[呵呵],smile.gif|[嘻嘻],tooth.gif|[哈哈],laugh.gif|[爱你],love.gif|[泪],sad.gif|[晕],dizzy.gif|[困],sleepy.gif|[汗],sweat.gif|[怒],angry.gif|[哼],hate.gif|[抓狂],crazy.gif|[蛋糕],cake.gif|[咖啡],cafe_org.gif|[伤心],unheart.gif|[下雨],rain.gif|[猪头],pig.gif|[月亮],moon.gif|[冰棍],ice.gif|[帽子],hat_org.gif|[干杯],cheer.gif|[礼花],bingo_org.gif|[微风],wind_org.gif|[雨伞],umb_org.gif|[电视机],tv_org.gif|[星],star_org.gif|[话筒],star_org.gif|[音乐],music_org.gif|[电影],movie_org.gif|[唱歌],ktv_org.gif|[房子],house_org.gif|[足球],football.gif|[阴天],dark_org.gif";
-        foreach (string s in (biaoqingtemp.ToString()).Split('|'))
+        foreach (string s in biaoqingtemp.Split('|'))
         {
-            string[] info = s.ToString().Split(',');
-            string strTemp = info[0].ToString().Replace("[", "\\[").Replace("]", "\\]");
-            string strReplace = info[1].ToString();
+            string[] info = s.Split(',');
+            string strTemp = info[0].Replace("[", "\\[").Replace("]", "\\]");
+            string strReplace = info[1];
             broad = Replace(broad, strTemp, "<img src=\"/App_Themes/Microblog/images/" + strReplace + "\"  />");
         }
         return broad;
@@ -286,11 +286,11 @@ public partial class t_UserInfo_MyAttion : System.Web.UI.Page
     {
         string contents = tll.GetContents(id);
         string biaoqingtemp = "[呵呵],smile.gif|[嘻嘻],tooth.gif|[哈哈],laugh.gif|[爱你],love.gif|[泪],sad.gif|[晕],dizzy.gif|[困],sleepy.gif|[汗],sweat.gif|[怒],angry.gif|[哼],hate.gif|[抓狂],crazy.gif|[蛋糕],cake.gif|[咖啡],cafe_org.gif|[伤心],unheart.gif|[下雨],rain.gif|[猪头],pig.gif|[月亮],moon.gif|[冰棍],ice.gif|[帽子],hat_org.gif|[干杯],cheer.gif|[礼花],bingo_org.gif|[微风],wind_org.gif|[雨伞],umb_org.gif|[电视机],tv_org.gif|[星],star_org.gif|[话筒],star_org.gif|[音乐],music_org.gif|[电影],movie_org.gif|[唱歌],ktv_org.gif|[房子],house_org.gif|[足球],football.gif|[阴天],dark_org.gif";
-        foreach (string s in (biaoqingtemp.ToString()).Split('|'))
+        foreach (string s in biaoqingtemp.Split('|'))
         {
-            string[] info = s.ToString().Split(',');
-            string strTemp = info[0].ToString().Replace("[", "\\[").Replace("]", "\\]");
-            string strReplace = info[1].ToString();
+            string[] info = s.Split(',');
+            string strTemp = info[0].Replace("[", "\\[").Replace("]", "\\]");
+            string strReplace = info[1];
             contents = Replace(contents, strTemp, "<img src=\"/App_Themes/Microblog/images/" + strReplace + "\"  />");
         }
         return contents;

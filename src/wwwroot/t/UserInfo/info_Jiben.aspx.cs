@@ -42,9 +42,9 @@ public partial class Weibo_UserInfo_info_Jiben : System.Web.UI.Page
             load_month();
 
             DateTime d = System.DateTime.Now.Date;
-            int year = EvreTix.Common.DataConverter.CLng(d.Year.ToString());
-            int month = int.Parse(d.Month.ToString());
-            int day = int.Parse(d.Day.ToString());
+            int year = d.Year;
+            int month = d.Month;
+            int day = d.Day;
             load_day(year, month);
             this.ddlYear.SelectedValue = year.ToString();
             this.ddlMonth.SelectedValue = month.ToString("00");
@@ -226,8 +226,8 @@ public partial class Weibo_UserInfo_info_Jiben : System.Web.UI.Page
     }
     protected void ddlYear_SelectedIndexChanged(object sender, EventArgs e)
     {
-        int year = int.Parse(this.ddlYear.Text.ToString());
-        int month = int.Parse(this.ddlMonth.Text.ToString());
+        int year = int.Parse(this.ddlYear.Text);
+        int month = int.Parse(this.ddlMonth.Text);
         load_day(year, month);
     }
 

@@ -442,9 +442,9 @@ public partial class Weibo_UserInfo_info_MyWeibo : CompressViewState
 
         foreach (string item in s)
         {
-            string[] pro = item.ToString().Split(',');
-            string key = pro[0].ToString().Replace("[", "\\[").Replace("]", "\\]");
-            string value = pro[1].ToString();
+            string[] pro = item.Split(',');
+            string key = pro[0].Replace("[", "\\[").Replace("]", "\\]");
+            string value = pro[1];
             str = Replace(str, key, "<img src=\"/App_Themes/Microblog/images/" + value + "\"  />");
 
             //视频
