@@ -88,7 +88,7 @@ public partial class Microb_UserInfo_Microb : System.Web.UI.Page
                         Bname.Text = userinfo.UserName;
                         lblName.Text = userinfo.UserName;
                     }
-                    logtxt.Text = Server.HtmlEncode(str) + "," + getnowkil() + " [<a href=\"/user/logout.aspx?url=/t/\">退出</a>]";
+                    logtxt.Text = Server.HtmlEncode(str) + "," + getgreeting() + " [<a href=\"/user/logout.aspx?url=/t/\">退出</a>]";
                     Image1.ImageUrl = muinfo.UserFace;
                     lblAddress.Text = muinfo.Province + "   " + muinfo.County;
 
@@ -161,8 +161,8 @@ public partial class Microb_UserInfo_Microb : System.Web.UI.Page
                     //--------------------关注（互相关注）--开始--------------------------
                     GetFriendinfo(userinfo.UserID);
                     //-------------微博标签
-                    int uinfo = mll.GetSelectUserid(userinfo.UserID).id;
-                    DataTable det = wbUser.GetBiaoQianById(uinfo);
+                    int microbId = mll.GetSelectUserid(userinfo.UserID).id;
+                    DataTable det = wbUser.GetBiaoQianById(microbId);
                     if (det != null && det.Rows.Count > 0)
                     {
                         string cont = "";
@@ -209,12 +209,12 @@ public partial class Microb_UserInfo_Microb : System.Web.UI.Page
         {
             buserfriend.GetUserFriendByUserIDs(userid);
             M_UserFriendTable getstate = buserfriend.GetUserFriendByUserIDAndFriendID(infos.UserID, userid);
-            M_UserFriendTable checkstste = buserfriend.GetUserFriendByUserIDAndFriendID(userid, infos.UserID);
+            M_UserFriendTable checkstate = buserfriend.GetUserFriendByUserIDAndFriendID(userid, infos.UserID);
             if (getstate == null || getstate.BlackGroup != 1)
             {
-                if (checkstste == null || checkstste.BlackGroup != 1)
+                if (checkstate == null || checkstate.BlackGroup != 1)
                 {
-                    if (getstate != null && checkstste != null && getstate.UserID > 0 && checkstste.UserID > 0 && getstate.BlackGroup != 1 && checkstste.BlackGroup != 1)
+                    if (getstate != null && checkstate != null && getstate.UserID > 0 && checkstate.UserID > 0 && getstate.BlackGroup != 1 && checkstate.BlackGroup != 1)
                     {
                         spHtml.InnerHtml = "<font style='font-size:12px;color:gray'>互相关注</font> <a href='javascript:void(0)' onclick='Attion(1," + userid + ",2," + infos.UserID + ")'><font style='font-size:12px'> | 取消</font></a>";
                     }
@@ -359,7 +359,7 @@ public partial class Microb_UserInfo_Microb : System.Web.UI.Page
         }
     }
 
-    protected string getnowkil()
+    protected string getgreeting()
     {
         if (DateTime.Now.Hour > 12 && DateTime.Now.Hour <= 19)
         {

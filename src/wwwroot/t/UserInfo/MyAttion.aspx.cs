@@ -53,7 +53,7 @@ public partial class t_UserInfo_MyAttion : System.Web.UI.Page
             }
             hfid.Value = mu.UserID.ToString();
             tll.UpdateTopicByisRead(mu.UserID);
-            logtxt.Text = mu.UserName + "," + getnowkil() + " [<a href=\"/user/logout.aspx?url=/t/\">退出</a>]";
+            logtxt.Text = mu.UserName + "," + getgreeting() + " [<a href=\"/user/logout.aspx?url=/t/\">退出</a>]";
             Bname.Text = mu.UserName;
             lblName.Text = mu.UserName;
             M_Uinfo uf = ull.GetUserBaseByuserid(mu.UserID); //头像
@@ -152,9 +152,9 @@ public partial class t_UserInfo_MyAttion : System.Web.UI.Page
             adpds.DataSource = adRemindDT.DefaultView;
             adpds.AllowPaging = true;
             adpds.PageSize = 7;
-            int num = adRemindDT.Rows.Count % adpds.PageSize;
+            int remainder = adRemindDT.Rows.Count % adpds.PageSize;
             int pagecount = adRemindDT.Rows.Count / adpds.PageSize;
-            if (num > 0)
+            if (remainder > 0)
             {
                 pagecount++;
             }
@@ -260,7 +260,7 @@ public partial class t_UserInfo_MyAttion : System.Web.UI.Page
         }
     }
 
-    protected string getnowkil()
+    protected string getgreeting()
     {
         if (System.DateTime.Now.Hour > 12 && System.DateTime.Now.Hour <= 19)
         {

@@ -60,7 +60,7 @@ namespace ML.Web.X1.Microb.UserInfo
             {
                 honame = mu.UserName;
             }
-            logtxt.Text = Server.HtmlEncode(honame) + "," + this.getnowkil() + " [<a href=\"/user/logout.aspx?url=/t/\">退出</a>]";
+            logtxt.Text = Server.HtmlEncode(honame) + "," + this.getgreeting() + " [<a href=\"/user/logout.aspx?url=/t/\">退出</a>]";
             sear_input.Attributes.Add("onFocus=this.value", "");
         }
 
@@ -71,7 +71,7 @@ namespace ML.Web.X1.Microb.UserInfo
         }
 
         //动态现时
-        protected string getnowkil()
+        protected string getgreeting()
         {
             if (DateTime.Now.Hour == 12)
                 return "中午好";

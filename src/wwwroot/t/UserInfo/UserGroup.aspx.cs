@@ -38,7 +38,7 @@ public partial class Microb_UserInfo_UserGroup : System.Web.UI.Page
         {
             stname = userinfo.UserName;
         }
-        logtxt.Text = Server.HtmlEncode(stname) + "," + getnowkil()+" [<a href=\"/user/logout.aspx?url=/t/\">退出</a>]";
+        logtxt.Text = Server.HtmlEncode(stname) + "," + getgreeting()+" [<a href=\"/user/logout.aspx?url=/t/\">退出</a>]";
         //判断移动的目的地
         if (Request.QueryString["ToGroup"] != null)
         {
@@ -73,7 +73,7 @@ public partial class Microb_UserInfo_UserGroup : System.Web.UI.Page
     {
         Response.Write("<script>location.href='../Search.aspx?key=" + Server.UrlEncode(this.sear_input.Text) + "';</script>");
     }
-    protected string getnowkil()
+    protected string getgreeting()
     {
         if (DateTime.Now.Hour > 12 && DateTime.Now.Hour <= 19)
         {

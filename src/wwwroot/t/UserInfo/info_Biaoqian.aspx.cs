@@ -62,7 +62,7 @@ public partial class Weibo_UserInfo_info_Biaoqian : System.Web.UI.Page
         {
             name = muser.UserName;
         }
-        logtxt.Text = Server.HtmlEncode(name)+"," + this.getnowkil() + " [<a href=\"/user/logout.aspx?url=/t/\">退出</a>]";
+        logtxt.Text = Server.HtmlEncode(name)+"," + this.getgreeting() + " [<a href=\"/user/logout.aspx?url=/t/\">退出</a>]";
     }
 
     /// <summary>
@@ -80,8 +80,8 @@ public partial class Weibo_UserInfo_info_Biaoqian : System.Web.UI.Page
             this.dlBiaoQian.DataBind();
             table.Dispose();
         }
-        int result = bmicrob.GetSelectUserid(bUser.GetLogin().UserID).id;
-        table = wbUser.GetBiaoQianById(result);
+        int microbId = bmicrob.GetSelectUserid(bUser.GetLogin().UserID).id;
+        table = wbUser.GetBiaoQianById(microbId);
         if (table != null && table.Rows.Count > 0)
         {
             addBiaoQian.Style["Display"] = "block";
@@ -96,7 +96,7 @@ public partial class Weibo_UserInfo_info_Biaoqian : System.Web.UI.Page
     {
         Response.Write("<script>location.href='../Search.aspx?key=" + Server.UrlEncode(sear_input.Text) + "';</script>");
     }
-    protected string getnowkil()
+    protected string getgreeting()
     {
         if (System.DateTime.Now.Hour > 12 && System.DateTime.Now.Hour <= 19)
         {
@@ -128,8 +128,8 @@ public partial class Weibo_UserInfo_info_Biaoqian : System.Web.UI.Page
         string[] nameArr = names.Split(' ');
         //微博
         M_UserInfo muser = bUser.GetLogin();
-        int userId = bmicrob.GetSelectUserid(muser.UserID).id;
-        microb = wbUser.GetMicrobById(userId);
+        int microbId = bmicrob.GetSelectUserid(muser.UserID).id;
+        microb = wbUser.GetMicrobById(microbId);
         IList<string> names1 = new List<string>();
         IList<string> names2 = new List<string>();
         //获取已经存在的

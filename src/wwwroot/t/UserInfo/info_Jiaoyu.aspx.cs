@@ -73,8 +73,8 @@ public partial class Weibo_UserInfo_info_Jiaoyu : System.Web.UI.Page
             {
                 HoneyName = mu.UserName;
             }
-            this.logtxt.Text = Server.HtmlEncode(HoneyName) + "," + getnowkil() + " [<a href=\"/user/logout.aspx?url=/t/\">退出</a>]";
-            string SecretsLength = "";
+            this.logtxt.Text = Server.HtmlEncode(HoneyName) + "," + getgreeting() + " [<a href=\"/user/logout.aspx?url=/t/\">退出</a>]";
+            string secrets = "";
             foreach (DataRow dr in table.Rows)
             {
                 this.province.SelectedIndex = this.province.Items.IndexOf(this.province.Items.FindByText(dr["Province"].ToString()));
@@ -84,11 +84,11 @@ public partial class Weibo_UserInfo_info_Jiaoyu : System.Web.UI.Page
                 this.txtClass.Text = dr["Class"].ToString();
                 this.ddlBeginDate.SelectedIndex = this.ddlBeginDate.Items.IndexOf(this.ddlBeginDate.Items.FindByText(dr["BeginTime"].ToString()));
                 this.ddlEndDate.SelectedIndex = this.ddlEndDate.Items.IndexOf(this.ddlEndDate.Items.FindByText(dr["EndTime"].ToString()));
-                SecretsLength = dr["Secrets"].ToString();
-                if (!String.IsNullOrEmpty(SecretsLength))
+                secrets = dr["Secrets"].ToString();
+                if (!String.IsNullOrEmpty(secrets))
                 {
-                    int i = SecretsLength.LastIndexOf(",");
-                    this.ddlSelect.SelectedValue = SecretsLength.Substring(i - 1, 1);
+                    int i = secrets.LastIndexOf(",");
+                    this.ddlSelect.SelectedValue = secrets.Substring(i - 1, 1);
                 }
             }
         }
@@ -97,7 +97,7 @@ public partial class Weibo_UserInfo_info_Jiaoyu : System.Web.UI.Page
     {
         Response.Write("<script>location.href='../Search.aspx?key=" + Server.UrlEncode(this.sear_input.Text) + "';</script>");
     }
-    protected string getnowkil()
+    protected string getgreeting()
     {
         if (DateTime.Now.Hour > 12 && DateTime.Now.Hour <= 19)
         {

@@ -85,7 +85,7 @@ public partial class Weibo_UserInfo_info_Jiben : System.Web.UI.Page
             {
                 name = muser.UserName;
             }
-               logtxt.Text = Server.HtmlEncode(name) + "," + this.getnowkil() + " [<a href=\"/user/logout.aspx?url=/t/\">退出</a>]";
+               logtxt.Text = Server.HtmlEncode(name) + "," + this.getgreeting() + " [<a href=\"/user/logout.aspx?url=/t/\">退出</a>]";
             int userid = muser.UserID;
             table = wbUser.GetUserByUserId(userid);
             foreach (DataRow dr in table.Rows)
@@ -143,7 +143,7 @@ public partial class Weibo_UserInfo_info_Jiben : System.Web.UI.Page
     {
         Response.Write("<script>location.href='../Search.aspx?key=" + Server.UrlEncode(sear_input.Text) + "';</script>");
     }
-    protected string getnowkil()
+    protected string getgreeting()
     {
         if (System.DateTime.Now.Hour > 12 && System.DateTime.Now.Hour <= 19)
         {

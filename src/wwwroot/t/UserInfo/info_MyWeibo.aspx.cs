@@ -30,26 +30,26 @@ public partial class Weibo_UserInfo_info_MyWeibo : CompressViewState
             }
             
             liSite.Text = "<a href='" + SiteConfig.SiteInfo.SiteUrl + "'>" + SiteConfig.SiteInfo.SiteName + "首页</a>";
-            M_UserInfo loginUser = null;
+            M_UserInfo pageUser = null;
 
             if (!string.IsNullOrEmpty(Request.QueryString["uid"])
               && DataConverter.CLng(Request.QueryString["uid"]) > 0)
             {
                 int uid = DataConverter.CLng(Request.QueryString["uid"]);
-                loginUser = ull.GetUserByUserID(uid);
+                pageUser = ull.GetUserByUserID(uid);
             }
-            if ((null == loginUser || loginUser.UserID <= 0))
+            if ((null == pageUser || pageUser.UserID <= 0))
             {
                 if (!ull.CheckLogin())
                 {
                     Response.Redirect("/t/Default.aspx");
                 }
             }
-            if ((null == loginUser || loginUser.UserID <= 0))
+            if ((null == pageUser || pageUser.UserID <= 0))
             {
-                loginUser = ull.GetLogin();
+                pageUser = ull.GetLogin();
             }
-            if (null != loginUser && loginUser.UserID > 0)
+            if (null != pageUser && pageUser.UserID > 0)
             {
                 BindPeo();
                 M_UserInfo userModel = ull.GetLogin();
@@ -78,13 +78,13 @@ public partial class Weibo_UserInfo_info_MyWeibo : CompressViewState
 
                 if (Request.QueryString["uid"] != null && Request.QueryString["uid"] != "")
                 {
-                    loginUser = ull.GetUserByUserID(DataConverter.CLng(Request.QueryString["uid"]));
+                    pageUser = ull.GetUserByUserID(DataConverter.CLng(Request.QueryString["uid"]));
                 }
                 //找这个人的id放到隐藏标签中
-                hfid.Value = loginUser.UserID.ToString();
+                hfid.Value = pageUser.UserID.ToString();
 
                 //基本资料
-                M_Uinfo ubases = ull.GetUserBaseByuserid(loginUser.UserID);
+                M_Uinfo ubases = ull.GetUserBaseByuserid(pageUser.UserID);
                 string loginName = "";
                 M_Uinfo ubasel = ull.GetUserBaseByuserid(userModel.UserID);
                 if (ubasel != null && !string.IsNullOrEmpty(ubasel.HoneyName))
@@ -103,12 +103,12 @@ public partial class Weibo_UserInfo_info_MyWeibo : CompressViewState
                 }
                 else
                 {
-                    Bname.Text = loginUser.UserName;
-                    lblName.Text = loginUser.UserName;
+                    Bname.Text = pageUser.UserName;
+                    lblName.Text = pageUser.UserName;
                 }
 
 
-                logtxt.Text = Server.HtmlEncode(loginName) + "," + getnowkil() + " [<a href=\"/user/logout.aspx?url=/t/\">退出</a>]";
+                logtxt.Text = Server.HtmlEncode(loginName) + "," + getgreeting() + " [<a href=\"/user/logout.aspx?url=/t/\">退出</a>]";
                 Image1.ImageUrl = ubases.UserFace;
                 lblAddress.Text = ubases.Province + "   " + ubases.County;
 
@@ -124,7 +124,7 @@ public partial class Weibo_UserInfo_info_MyWeibo : CompressViewState
                     p123.Visible = true;
                 }
 
-                int microbUserID = loginUser.UserID;
+                int microbUserID = pageUser.UserID;
                 microb = mll.GetSelectUserid(microbUserID);
                 if (ubases.HoneyName != null && ubases.HoneyName != "")
                 {
@@ -138,13 +138,13 @@ public partial class Weibo_UserInfo_info_MyWeibo : CompressViewState
                 {
                     if (microb.Certification == 1)
                     {
-                        Bname.Text = loginUser.UserName + "&nbsp;U";
+                        Bname.Text = pageUser.UserName + "&nbsp;U";
                     }
-                    loginName = loginUser.UserName;
+                    loginName = pageUser.UserName;
                 }
                 Fans.Text = microb.Fans.ToString();
                 Attention.Text = microb.Attention.ToString();
-                Allnum.Text = mll.Select_Unum(loginUser.UserName).ToString();
+                Allnum.Text = mll.Select_Unum(pageUser.UserName).ToString();
 
                 if (!string.IsNullOrEmpty(microb.BlogURL))
                 {
@@ -155,7 +155,7 @@ public partial class Weibo_UserInfo_info_MyWeibo : CompressViewState
                     }
                     spAdd.InnerHtml = "<a href=" + blogurl + " target=\"_blank\"><font style='font-size:12px'>" + blogurl + "</font></a>";
                 }
-                else if (userModel.UserID == loginUser.UserID)
+                else if (userModel.UserID == pageUser.UserID)
                 {
                     spAdd.InnerHtml = "<a href='/t/UserInfo/info_Jiben.aspx'><font style='font-size:12px'>添加</font></a><font style='font-size:12px;color:black'>自己的博客地址</font>";
                 }
@@ -164,16 +164,16 @@ public partial class Weibo_UserInfo_info_MyWeibo : CompressViewState
                     spAdd.InnerHtml = "<font style='font-size:12px;color:black'>TA还没有添加自己的博客地址</font>";
                 }
 
-                if (userModel.UserID != loginUser.UserID)
+                if (userModel.UserID != pageUser.UserID)
                 {
-                    liBlack.Text = " &nbsp;&nbsp;<a href='javascript:void(0)' onclick=\"Attion('2','" + loginUser.UserID + "',1," + userModel.UserID + ")\">拉入黑名单</a>";
+                    liBlack.Text = " &nbsp;&nbsp;<a href='javascript:void(0)' onclick=\"Attion('2','" + pageUser.UserID + "',1," + userModel.UserID + ")\">拉入黑名单</a>";
                 }
 
-                if (!string.IsNullOrEmpty(loginUser.Remark))
+                if (!string.IsNullOrEmpty(pageUser.Remark))
                 {
-                    spIncon.InnerHtml = "<font style='font-size:12px;color:black'>" + loginUser.Remark + "</font>";
+                    spIncon.InnerHtml = "<font style='font-size:12px;color:black'>" + pageUser.Remark + "</font>";
                 }
-                else if (userModel.UserID == loginUser.UserID)
+                else if (userModel.UserID == pageUser.UserID)
                 {
                     spIncon.InnerHtml = "<font style='font-size:12px;color:black'>快来</font><a href='/t/UserInfo/info_Jiben.aspx'><font style='font-size:12px'>介绍一下自己，</font></a><font style='font-size:12px;color:black'>获得更多人关注</font>";
                 }
@@ -181,7 +181,7 @@ public partial class Weibo_UserInfo_info_MyWeibo : CompressViewState
                 {
                     spIncon.InnerHtml = "<font style='font-size:12px;color:black'>TA还没有填写个人介绍</font>";
                 }
-                if (userModel.UserID == loginUser.UserID)
+                if (userModel.UserID == pageUser.UserID)
                 {
                     DivUpd.Visible = true;
                     DivLab.Visible = true;
@@ -209,11 +209,11 @@ public partial class Weibo_UserInfo_info_MyWeibo : CompressViewState
                 //微博话题
                 BindTheme();
                 //加载关注信息
-                GetFriendinfo(loginUser.UserID);
-                int Tagid = mll.GetSelectUserid(loginUser.UserID).id;
+                GetFriendinfo(pageUser.UserID);
+                int microbId = mll.GetSelectUserid(pageUser.UserID).id;
 
                 //标签
-                DataTable  dtlable = wbUser.GetBiaoQianById(Tagid);
+                DataTable  dtlable = wbUser.GetBiaoQianById(microbId);
                 if (dtlable != null && dtlable.Rows.Count>0)
                 {
                     string Tag = "";
@@ -307,18 +307,18 @@ public partial class Weibo_UserInfo_info_MyWeibo : CompressViewState
             ObjPds.AllowPaging = true;
             ObjPds.PageSize = pageSize;
 
-            int curentAge = dtMicrb.Rows.Count % pageSize;
-            int totalAge = dtMicrb.Rows.Count / pageSize;
-            if (curentAge > 0)
+            int remainder = dtMicrb.Rows.Count % pageSize;
+            int totalPage = dtMicrb.Rows.Count / pageSize;
+            if (remainder > 0)
             {
-                totalAge += 1;
+                totalPage += 1;
             }
 
             if (curPage <= 0)
                 ObjPds.CurrentPageIndex = 0;
-            else if (curPage >= totalAge)
+            else if (curPage >= totalPage)
             {
-                ObjPds.CurrentPageIndex = totalAge - 1;
+                ObjPds.CurrentPageIndex = totalPage - 1;
             }
             else
             {
@@ -420,7 +420,7 @@ public partial class Weibo_UserInfo_info_MyWeibo : CompressViewState
     /// 根据当前时间返回问候语
     /// </summary>
     /// <returns></returns>
-    protected string getnowkil()
+    protected string getgreeting()
     {
         if (System.DateTime.Now.Hour > 12 && System.DateTime.Now.Hour <= 19) return "下午好";
         else if (System.DateTime.Now.Hour < 12 && System.DateTime.Now.Hour > 5) return "上午好";

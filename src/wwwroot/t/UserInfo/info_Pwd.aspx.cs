@@ -61,7 +61,7 @@ public partial class Weibo_UserInfo_info_Pwd : System.Web.UI.Page
             {
                 stname = userInfo.UserName;
             }
-            logtxt.Text = Server.HtmlEncode(stname) + "," + getnowkil() + " [<a href=\"/user/logout.aspx?url=/t/\">退出</a>]";
+            logtxt.Text = Server.HtmlEncode(stname) + "," + getgreeting() + " [<a href=\"/user/logout.aspx?url=/t/\">退出</a>]";
         }
         sear_input.Attributes.Add("onFocus=this.value", "");
     }
@@ -69,7 +69,7 @@ public partial class Weibo_UserInfo_info_Pwd : System.Web.UI.Page
     {
         Response.Write("<script>location.href='../Search.aspx?key=" + Server.UrlEncode(this.sear_input.Text) + "';</script>");
     }
-    protected string getnowkil()
+    protected string getgreeting()
     {
         if (DateTime.Now.Hour > 12 && DateTime.Now.Hour <= 19)
         {

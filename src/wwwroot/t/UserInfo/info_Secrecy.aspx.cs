@@ -59,13 +59,13 @@ public partial class Microb_UserInfo_info_Secrecy : System.Web.UI.Page
             {
                 stname = userinfo.UserName;
             }
-            logtxt.Text = Server.HtmlEncode(stname) + "," + getnowkil()+" [<a href=\"/user/logout.aspx?url=/t/\">退出</a>]"; ;
-            M_Microb micrbo = bmicrob.GetSelectUserid(userinfo.UserID);
-            if (micrbo != null)
+            logtxt.Text = Server.HtmlEncode(stname) + "," + getgreeting()+" [<a href=\"/user/logout.aspx?url=/t/\">退出</a>]"; ;
+            M_Microb microb = bmicrob.GetSelectUserid(userinfo.UserID);
+            if (microb != null)
             {
-                rdocommond.SelectedValue = micrbo.CommentPrivacy.ToString();
-                rdoCon.SelectedValue = micrbo.PrivateLetter.ToString();
-                hfUserid.Value = micrbo.UserId.ToString();
+                rdocommond.SelectedValue = microb.CommentPrivacy.ToString();
+                rdoCon.SelectedValue = microb.PrivateLetter.ToString();
+                hfUserid.Value = microb.UserId.ToString();
             }
         }
         sear_input.Attributes.Add("onFocus=this.value", "");
@@ -74,7 +74,7 @@ public partial class Microb_UserInfo_info_Secrecy : System.Web.UI.Page
     {
         Response.Write("<script>location.href='../Search.aspx?key=" + Server.UrlEncode(this.sear_input.Text) + "';</script>");
     }
-    protected string getnowkil()
+    protected string getgreeting()
     {
         if (DateTime.Now.Hour > 12 && DateTime.Now.Hour <= 19)
         {

@@ -53,7 +53,7 @@ namespace ML.Web.X1.Weibo.UserInfo.info
             {
                 honame = mu.UserName;
             }
-            logtxt.Text = Server.HtmlEncode(honame) + "," + this.getnowkil() + " [<a href=\"/user/logout.aspx?url=/t/\">退出</a>]";
+            logtxt.Text = Server.HtmlEncode(honame) + "," + this.getgreeting() + " [<a href=\"/user/logout.aspx?url=/t/\">退出</a>]";
             sear_input.Attributes.Add("onFocus=this.value", "");
         }
 
@@ -64,7 +64,7 @@ namespace ML.Web.X1.Weibo.UserInfo.info
         }
 
         //动态现时
-        protected string getnowkil()
+        protected string getgreeting()
         {
             if (DateTime.Now.Hour == 12)
                 return "中午好";
@@ -87,19 +87,19 @@ namespace ML.Web.X1.Weibo.UserInfo.info
         {
             if (!FupFile.HasFile)
             {
-                ReturnManage("请指定一个上传文件");
+                ReturnMessage("请指定一个上传文件");
                 return;
             }
 
             if (!SiteConfig.SiteOption.EnableUploadFiles)
             {
-                ReturnManage("本站不允许上传文件！");
+                ReturnMessage("本站不允许上传文件！");
                 return;
             }
 
             bool blflag = false;
             string strpath = "",
-                   trueflname = "";
+                   extension = "";
 
             string filedir = Server.MapPath("/UploadFiles/userface/");
             string[] filext = { "jpg", "png", "gif" };
@@ -107,13 +107,13 @@ namespace ML.Web.X1.Weibo.UserInfo.info
             if (FupFile.HasFile)
             {
                 //===检查类型是否合法
-                trueflname = System.IO.Path.GetExtension(FupFile.FileName).ToLower();
+                extension = System.IO.Path.GetExtension(FupFile.FileName).ToLower();
 
                 strpath = "/UploadFiles/userface/" + buser.GetLogin().UserID + "_" + FupFile.FileName;//按会员区分, 不覆盖他人头像
 
                 for (int i = 0; i < filext.Length; i++)
                 {
-                    if (trueflname == "." + filext[i])
+                    if (extension == "." + filext[i])
                     {
                         blflag = true;
                     }
@@ -145,13 +145,13 @@ namespace ML.Web.X1.Weibo.UserInfo.info
         }
 
         //返回提示信息
-        private void ReturnManage(string manage)
+        private void ReturnMessage(string message)
         {
-            if (!string.IsNullOrEmpty(manage))
+            if (!string.IsNullOrEmpty(message))
             {
                 System.Text.StringBuilder strB = new System.Text.StringBuilder();
                 strB.Append("<script language=\"javascript\" type=\"text/javascript\">");
-                strB.Append("  DealwithUploadErrMessage(\"" + manage + "\");");
+                strB.Append("  DealwithUploadErrMessage(\"" + message + "\");");
                 strB.Append("</script>");
                 this.Page.ClientScript.RegisterStartupScript(this.GetType(), "UpdateParent", strB.ToString());
             }

@@ -77,7 +77,7 @@ public partial class Weibo_UserInfo_info_Zhiye : System.Web.UI.Page
                 { userName = mu.HoneyName; }
                 else
                 { userName = mui.UserName; }
-                logtxt.Text = Server.HtmlEncode(userName) + "," + getnowkil() + " [<a href=\"/user/logout.aspx?url=/t/\">退出</a>]";
+                logtxt.Text = Server.HtmlEncode(userName) + "," + getgreeting() + " [<a href=\"/user/logout.aspx?url=/t/\">退出</a>]";
 
                 table = wbUser.GetUserByUserId(userId);
                 foreach (DataRow dr in table.Rows)
@@ -98,7 +98,7 @@ public partial class Weibo_UserInfo_info_Zhiye : System.Web.UI.Page
                 }
             }
     }
-    protected string getnowkil()
+    protected string getgreeting()
     {
         if (System.DateTime.Now.Hour > 12 && System.DateTime.Now.Hour <= 19) { return "下午好"; }
         if (System.DateTime.Now.Hour < 12 && System.DateTime.Now.Hour > 5) { return "上午好"; }
