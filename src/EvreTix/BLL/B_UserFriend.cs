@@ -29,14 +29,6 @@ namespace EvreTix.BLL
         }
 
         /// <summary>
-        /// 用户的第一个好友, 无则空模型
-        /// </summary>
-        public M_UserFriendTable GetUserFriendByUserIDs(int userId)
-        {
-            return SqlHelper.GetModel<M_UserFriendTable>(Friends + "f.UserID=@p0 ORDER BY f.ID LIMIT 1", userId);
-        }
-
-        /// <summary>
         /// 用户某组 (类型为 groupType) 中 BlackGroup 为 blackGroup 的好友
         /// </summary>
         public List<M_UserFriendTable> GetUserFriendByUserID(int userId, int groupType, int groupId, int blackGroup)

@@ -207,7 +207,6 @@ public partial class Microb_UserInfo_Microb : System.Web.UI.Page
         M_UserInfo infos = ull.GetLogin();
         if (infos != null && infos.UserID > 0 && infos.UserID != userid)
         {
-            buserfriend.GetUserFriendByUserIDs(userid);
             M_UserFriendTable getstate = buserfriend.GetUserFriendByUserIDAndFriendID(infos.UserID, userid);
             M_UserFriendTable checkstate = buserfriend.GetUserFriendByUserIDAndFriendID(userid, infos.UserID);
             if (getstate == null || getstate.BlackGroup != 1)

@@ -250,7 +250,6 @@ public partial class Weibo_UserInfo_info_MyWeibo : CompressViewState
         M_UserInfo loginUser = ull.GetLogin();
         if (null != loginUser && loginUser.UserID > 0 && loginUser.UserID != userid)
         {
-            buserfriend.GetUserFriendByUserIDs(userid);
             M_UserFriendTable ml = buserfriend.GetUserFriendByUserIDAndFriendID(loginUser.UserID, userid);
             M_UserFriendTable m2 = buserfriend.GetUserFriendByUserIDAndFriendID(userid, loginUser.UserID);
             if (null != ml && ml.BlackGroup == 1 || null != m2 && m2.BlackGroup == 1)
